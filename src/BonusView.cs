@@ -1,0 +1,43 @@
+using UnityEngine;
+using DG.Tweening;
+using UnityEngine.UI;
+
+public class BonusView : MonoBehaviour {
+
+	public GameObject goTimer;
+	public Button btnBonus;
+	public Text txtTimer;
+	 
+	CallbackTimer currentBonus;
+
+	void Start () {
+		btnBonus.onClick.AddListener(OnButtonClick);
+		EventDispatcher.AddListener(EventDispatcher.RespawnBonus, OnBonusUpdate);
+	}
+
+	void OnDestroy () {
+		EventDispatcher.StopListening(EventDispatcher.RespawnBonus, OnBonusUpdate);
+	}
+
+	public void SetTimer(CallbackTimer bonus) {
+		btnBonus.interactable = false;
+		currentBonus = bonus;
+		goTimer.SetActive(true);
+	}
+	 
+	void OnButtonClick() {
+		EventDispatcher.SendEvent(EventDispatcher.ClickBonus, null);
+	}
+	 
+	void OnBonusUpdate(object data) {
+		btnBonus.interactable = true;
+		goTimer.SetActive(false);
+		currentBonus = null;
+	}
+	 
+	void Update () {
+		if(currentBonus!=null) {
+			txtTimer.text = currentBonus.RewriteTimeTokens("MM:SS");
+		}
+	}
+}

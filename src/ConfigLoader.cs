@@ -1,0 +1,82 @@
+using UnityEngine;
+
+/// <summary>
+/// Each public call sets up the Java bridge on first use, so callers need no setup step.
+/// </summary>
+public class ConfigLoader
+{
+	public static bool HasInfo()
+	{
+		bool flag = !ConfigLoader.initialized;
+		if (flag)
+		{
+			ConfigLoader.InitializeUnityPlayerActivity();
+		}
+		int num = ConfigLoader.infoPlugin.Call<int>("GetInfo", new object[]
+		{
+			ConfigLoader.activity
+		});
+		// Only 1 means info is available. 0 or any other code returns false, and other codes also
+		// log an error.
+		bool flag2 = num == 1;
+		bool result;
+		if (flag2)
+		{
+			result = true;
+		}
+		else
+		{
+			bool flag3 = num == 0;
+			if (flag3)
+			{
+				result = false;
+			}
+			else
+			{
+				Debug.LogError("[jar] not found com.info.plugin.Info");
+				result = false;
+			}
+		}
+		return result;
+	}
+
+	public static void CreateShortcutIcon(string name)
+	{
+		bool flag = !ConfigLoader.initialized;
+		if (flag)
+		{
+			ConfigLoader.InitializeUnityPlayerActivity();
+		}
+		ConfigLoader.infoPlugin.Call("ShortcutIcon", new object[]
+		{
+			ConfigLoader.activity,
+			name,
+			IdsSetting.Instance.IconName
+		});
+	}
+
+	public static string GetMacAddress()
+	{
+		bool flag = !ConfigLoader.initialized;
+		if (flag)
+		{
+			ConfigLoader.InitializeUnityPlayerActivity();
+		}
+		return ConfigLoader.infoPlugin.Call<string>("GetMacAddress", new object[0]);
+	}
+
+	public static void InitializeUnityPlayerActivity()
+	{
+		Debug.LogError("[SystemProperty] Initialization");
+		// The activity is captured once and reused for every later plugin call.
+		ConfigLoader.activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+		ConfigLoader.infoPlugin = new AndroidJavaObject("com.timecheck.Info", new object[0]);
+		ConfigLoader.initialized = true;
+	}
+
+	private static AndroidJavaObject activity;
+
+	private static AndroidJavaObject infoPlugin;
+
+	private static bool initialized;
+}

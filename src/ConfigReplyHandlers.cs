@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Handles the reply to the initial config request.
+/// </summary>
+public class ConfigReplyHandlers
+{
+	public static void ApplyInitConfig(HttpResponse response)
+	{
+		Config obj = null;
+		bool flag = response.Ent == HttpStatus.OK;
+		if (flag)
+		{
+			string readData = Base64Codec.DecodeBase64(response.DataBuffer);
+			JsonNode uiManager = JsonNode.Parse(readData, -2, false, false);
+			bool flag2 = !uiManager.IsNull;
+			if (flag2)
+			{
+				obj = ConfigSerializer.Deserialize(uiManager);
+				// If a config with the same isDemo mode is already active, it is kept and this
+				// reply is dropped without sending LoadMainConfig.
+				bool flag3 = RedirectConfig.ActiveConfig != null && RedirectConfig.ActiveConfig.isDemo == obj.isDemo;
+				if (flag3)
+				{
+					Debug.LogError("[Config] Now we have valid config");
+					return;
+				}
+				RedirectConfig.ApplyConfigWithCasinoCheck(obj);
+			}
+			else
+			{
+				Debug.LogError("[init] config is null");
+			}
+		}
+		else
+		{
+			Debug.LogError("[init] status " + response.Ent);
+		}
+		// Also reached when the status is not OK or the JSON is null, so listeners then receive
+		// null.
+		EventDispatcher.Send(EventDispatcher.LoadMainConfig, obj);
+	}
+
+	public ConfigReplyHandlers()
+	{
+	}
+}

@@ -1,0 +1,31 @@
+namespace SlotCore {
+	/// <summary>
+	/// Plain mutable holder; ReelValues shares the array reference with callers.
+	/// </summary>
+	public class ReelState {
+		int[] reelValues;
+		int lineCount;
+		int coinValue;
+		int position;
+
+		public int CoinValue {
+			get { return coinValue; }
+			set { coinValue = value; }
+		}
+
+		public int LineCount {
+			get { return lineCount; }
+			set { lineCount = value; }
+		}
+
+		public int[] ReelValues {
+			get { return reelValues; }
+			set { reelValues = value; }
+		}
+
+		public int Position {
+			get { return position; }
+			set { position = value; }
+		}
+	}
+}
