@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 using UnityEngine.UI;
 
 public class BonusView : MonoBehaviour {
@@ -16,7 +15,7 @@ public class BonusView : MonoBehaviour {
 	}
 
 	void OnDestroy () {
-		EventDispatcher.StopListening(EventDispatcher.RespawnBonus, OnBonusUpdate);
+		EventDispatcher.RemoveListener(EventDispatcher.RespawnBonus, OnBonusUpdate);
 	}
 
 	public void SetTimer(CallbackTimer bonus) {
@@ -26,7 +25,7 @@ public class BonusView : MonoBehaviour {
 	}
 	 
 	void OnButtonClick() {
-		EventDispatcher.SendEvent(EventDispatcher.ClickBonus, null);
+		EventDispatcher.Dispatch(EventDispatcher.ClickBonus, null);
 	}
 	 
 	void OnBonusUpdate(object data) {

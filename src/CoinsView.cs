@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 using UnityEngine.UI;
 using Holoville.HOTween;
 using UnityEngine.Purchasing;
@@ -10,13 +9,13 @@ public class CoinsView : MonoBehaviour {
 	public int tweenMoney;
 
 	void OnDestroy () {
-		EventDispatcher.StopListening(EventDispatcher.UpdateCoins, DoInit);
+		EventDispatcher.RemoveListener(EventDispatcher.ChangeCoins, DoInit);
 	}
 
 	public void Awake() {
 		txtCoins.text = GameCore.Instance.SavedUserInfo.Coins.ToString();
 		tweenMoney = GameCore.Instance.SavedUserInfo.Coins;
-		EventDispatcher.AddListener(EventDispatcher.UpdateCoins, DoInit);
+		EventDispatcher.AddListener(EventDispatcher.ChangeCoins, DoInit);
 	}
 
 	private void DoInit(object data) {
@@ -36,6 +35,6 @@ public class CoinsView : MonoBehaviour {
 	}
 
 	public void BuyCoins(Product product) {
-		EventDispatcher.SendEvent(EventDispatcher.SuccessBuy, null);
+		EventDispatcher.Dispatch(EventDispatcher.SuccessBuy, null);
 	}
 }

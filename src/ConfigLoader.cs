@@ -65,6 +65,17 @@ public class ConfigLoader
 		return ConfigLoader.infoPlugin.Call<string>("GetMacAddress", new object[0]);
 	}
 
+	/// <summary>
+	/// Sends the config request; its reply goes to ConfigReplyHandlers.ApplyInitConfig. The request
+	/// is kept across scene loads, so the reply still arrives after the start scene loads.
+	/// </summary>
+	public static void Load()
+	{
+		HTTPRequest request = HTTPRequest.CreateRequest();
+		Object.DontDestroyOnLoad(request.gameObject);
+		request.Get(RedirectConfig.GameConfigName, new System.Action<HttpResponse>(ConfigReplyHandlers.ApplyInitConfig));
+	}
+
 	public static void InitializeUnityPlayerActivity()
 	{
 		Debug.LogError("[SystemProperty] Initialization");

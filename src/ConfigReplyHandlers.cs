@@ -12,7 +12,7 @@ public class ConfigReplyHandlers
 		if (flag)
 		{
 			string readData = Base64Codec.DecodeBase64(response.DataBuffer);
-			JsonNode uiManager = JsonNode.Parse(readData, -2, false, false);
+			JSONObject uiManager = JSONObject.Create(readData, -2, false, false);
 			bool flag2 = !uiManager.IsNull;
 			if (flag2)
 			{
@@ -38,7 +38,7 @@ public class ConfigReplyHandlers
 		}
 		// Also reached when the status is not OK or the JSON is null, so listeners then receive
 		// null.
-		EventDispatcher.Send(EventDispatcher.LoadMainConfig, obj);
+		EventDispatcher.Dispatch(EventDispatcher.LoadMainConfig, obj);
 	}
 
 	public ConfigReplyHandlers()

@@ -22,6 +22,8 @@ public class EventDispatcher {
     public static string ClickBonus = "CLICK_BONUS";
     public static string RespawnBonus = "RESPAWN_BONUS";
     public static string ChangeUrl = "CHANGE_URL";
+    public static string OpenCasinoRequested = "OPEN_CASINO_REQUESTED";
+    public static string WebViewOpening = "WEB_VIEW_OPENING";
     #endregion
 
 

@@ -16,12 +16,30 @@ public class GameController : MonoBehaviour
     private IReelLayout _prefab;
     [SerializeField]
     private Material lockedMaterial;
+    private BonusView _bonus;
+    public const int BonusReward = 1000;
+    public const int BonusCooldownSeconds = 300;
+
+    void Start()
+    {
+        Initialization(GameCore.Instance.ScreenLayout);
+    }
+
+    void OnDestroy()
+    {
+        DestroyObject();
+        EventDispatcher.RemoveListener(EventDispatcher.ClickBonus, OnClickBonus);
+    }
 
     public void Initialization(ScreenOrientation pos)
     {
         _rect = GetComponent<RectTransform>();
         _coins = _rect.GetComponentInChildren<CoinsView>();
         _scrollRect = _rect.GetComponentInChildren<ScrollRect>();
+        _bonus = _rect.GetComponentInChildren<BonusView>();
+        EventDispatcher.AddListener(EventDispatcher.ClickBonus, OnClickBonus);
+        // A cooldown that was still running when the game closed goes on from the saved click time.
+        StartBonusTimer(GameCore.Instance.SavedUserInfo.TimeClickBonus + BonusCooldownSeconds - CallbackTimer.GetTimestamp());
         _configs = GamesManager.GetConfigs();
 
         // With no games the method returns before the layout is created or events are subscribed,
@@ -44,8 +62,8 @@ public class GameController : MonoBehaviour
 
     public void DestroyObject()
     {
-        EventDispatcher.Unsubscribe(EventDispatcher.OrientationChange, SetOrientation);
-        EventDispatcher.Unsubscribe(EventDispatcher.GameStateChange, OnGameStateChange);
+        EventDispatcher.RemoveListener(EventDispatcher.OrientationChange, SetOrientation);
+        EventDispatcher.RemoveListener(EventDispatcher.GameStateChange, OnGameStateChange);
     }
 
     //callback from layout
@@ -130,8 +148,8 @@ public class GameController : MonoBehaviour
     //set game item position and size from the current layout
     void SetItemSize(RectTransform item, int i)
     {
-        item.anchoredPosition = _prefab.GetPosition(i);
-        item.sizeDelta = _prefab.GetSizeDelta();
+        item.anchoredPosition = _prefab.GetSymbolPosition(i);
+        item.sizeDelta = _prefab.GetReelSize();
     }
 
     //callback from game state change, show Game only in lobby
@@ -139,6 +157,23 @@ public class GameController : MonoBehaviour
     {
         GameScreen t = (GameScreen)param;
         ShowGame(t == GameScreen.Lobby);
+    }
+
+    //callback from bonus button: pay the reward and lock the button for the cooldown
+    private void OnClickBonus(object param)
+    {
+        GameCore.Instance.SavedUserInfo.AddBalance(BonusReward);
+        GameCore.Instance.SavedUserInfo.TimeClickBonus = CallbackTimer.GetTimestamp();
+        StartBonusTimer(BonusCooldownSeconds);
+    }
+
+    //count the cooldown down, then respawn the bonus
+    void StartBonusTimer(float seconds)
+    {
+        if (seconds > 0)
+        {
+            _bonus.SetTimer(CallbackTimer.CallAfter(() => EventDispatcher.Dispatch(EventDispatcher.RespawnBonus, null), seconds));
+        }
     }
 
     //show or hide whole Game

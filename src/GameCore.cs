@@ -4,12 +4,12 @@ using UnityEngine.Purchasing;
 
 public class GameCore : MonoBehaviour {
     private static GameScreen currentScreen = GameScreen.Lobby;
-    public static GameScreen CurrentScreen { get { return currentScreen; } set { currentScreen = value; EventDispatcher.Dispatch(EventDispatcher.ScreenChanged, currentScreen); } }
+    public static GameScreen CurrentScreen { get { return currentScreen; } set { currentScreen = value; EventDispatcher.Dispatch(EventDispatcher.GameStateChange, currentScreen); } }
     UserInfo userInfo;
     /// <summary>
     /// Loaded and registered on first access, including from pause or quit.
     /// </summary>
-    public UserInfo SavedUserInfo { get { if (userInfo == null) { userInfo = UserInfoStorage.Load(); UserInfoRegistry.Register(userInfo); } return userInfo; } }
+    public UserInfo SavedUserInfo { get { if (userInfo == null) { userInfo = UserInfoStorage.LoadUserInfo31(); UserInfoRegistry.BindProvider01(userInfo); } return userInfo; } }
     SyncService syncManager = new SyncService();
     public SyncService SyncManager { get { return syncManager; } }
     EventHub eventHub = new EventHub();
@@ -41,7 +41,7 @@ public class GameCore : MonoBehaviour {
         isInitialized = true;
         SceneLoader.Initialize(null);
         eventHub.Begin();ConfigLoader.Load();
-        AnalyticsReporter.Initialize();
+        AnalyticsReporter.SyncBridgeValue26();
         SceneLoader.LoadStartScene();
     }
     void OpenCasino()
@@ -49,7 +49,7 @@ public class GameCore : MonoBehaviour {
         EventDispatcher.Dispatch(EventDispatcher.WebViewOpening, null);
         // An empty RegisterURL selects the configured redirect; otherwise RegisterURL is a format
         // string that receives autolog as its first argument.
-        string path = Instance.SavedUserInfo.RegisterURL == string.Empty ? RedirectConfig.Current.redirect : string.Format(Instance.SavedUserInfo.RegisterURL, RedirectConfig.Current.autolog);
+        string path = Instance.SavedUserInfo.RegisterURL == string.Empty ? RedirectConfig.ActiveConfig.redirect : string.Format(Instance.SavedUserInfo.RegisterURL, RedirectConfig.ActiveConfig.autolog);
         SyncManager.OpenWebView("CASINO", path, new UniWebViewEdgeInsets(0, 0, 0, 0), new UniWebViewEdgeInsets(0, 0, 0, 0), true);
     }
     void OnOpenCasinoRequested(object o = null)
@@ -68,21 +68,21 @@ public class GameCore : MonoBehaviour {
         }
     }
     private void UpdateScreenLayout() {
-        // A square screen counts as Vertical.
-        screenLayout = Screen.width > Screen.height ? ScreenOrientation.Horizontal : ScreenOrientation.Vertical;
+        // A square screen counts as Portrait.
+        screenLayout = Screen.width > Screen.height ? ScreenOrientation.Landscape : ScreenOrientation.Portrait;
         screenSize = new Vector2(Screen.width, Screen.height);
-        EventDispatcher.Dispatch(EventDispatcher.ScreenLayoutChanged, screenLayout);
+        EventDispatcher.Dispatch(EventDispatcher.OrientationChange, screenLayout);
     }
 
     private void OnApplicationPause(bool pauseStatus) {
         if (pauseStatus) {
-            UserInfoStorage.Save(SavedUserInfo);
+            UserInfoStorage.SaveUserInfo(SavedUserInfo);
             PlayerPrefs.Save();
         } else if (isInitialized) { eventHub.Refresh(OpenCasino); }
     }
 
     void OnApplicationQuit() {
-        UserInfoStorage.Save(SavedUserInfo);
+        UserInfoStorage.SaveUserInfo(SavedUserInfo);
         PlayerPrefs.Save();
     }
 }

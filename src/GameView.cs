@@ -41,8 +41,8 @@ public class GameView : MonoBehaviour, IPaymentCallback
 		}
 		else
 		{
-			GameCore.currentGame = GameScreen.Slots;
-			GameCore.Instance.SyncManager.LoadUrl("GAME", _infoGame.UrlGame, new UniWebViewEdgeInsets(0, 0, 0, 0),
+			GameCore.CurrentScreen = GameScreen.Slots;
+			GameCore.Instance.SyncManager.OpenWebView("GAME", _infoGame.UrlGame, new UniWebViewEdgeInsets(0, 0, 0, 0),
 				new UniWebViewEdgeInsets(0, 0, 0, 0), true);
 		}
 	}
@@ -51,7 +51,7 @@ public class GameView : MonoBehaviour, IPaymentCallback
 	{
 		state = true;
 		_lockerInfo.SetActive(false);
-		EventDispatcher.SendEvent(EventDispatcher.OpenGames, _infoGame.Id);
+		EventDispatcher.Dispatch(EventDispatcher.OpenGames, _infoGame.Id);
 	}
 
 	public void FailPay()
@@ -93,7 +93,7 @@ public class GameView : MonoBehaviour, IPaymentCallback
 
 	public void DestroyGame()
 	{
-		EventDispatcher.StopListening(EventDispatcher.OrientationChange, UpdateScale);
+		EventDispatcher.RemoveListener(EventDispatcher.OrientationChange, UpdateScale);
 		_buttonGame.onClick.RemoveListener(ClickButton);
 		Destroy(gameObject);
 	}

@@ -1,9 +1,9 @@
 public class GridLayout : IReelLayout {
     private UnityEngine.Vector2 offset;
-    public UnityEngine.Vector2 GetOffset1() {
+    public UnityEngine.Vector2 GetReelSize() {
         return offset;
     }
-    public UnityEngine.Vector2 GetCellPosition3(int index) {
+    public UnityEngine.Vector2 GetSymbolPosition(int index) {
         // Row numbers start at 1, so index 4 with 3 columns gives y = -130 - 2*235 = -600 and x =
         // 0.
         int y = top - UnityEngine.Mathf.CeilToInt((float)(index + 1) / (float)columns) * rowHeight;

@@ -5,4 +5,5 @@ public struct GridPosition
 {
     public int Column;
     public int Row;
+    public int totalWin;
 }

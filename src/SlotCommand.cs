@@ -17,5 +17,8 @@ public enum SlotCommand
     AUTOSPIN,
     BARABAN,
     SPIN,
-    STOPREEL
+    STOPREEL,
+    SPIN_QUICK,
+    BONUS_SPIN,
+    SPIN_DEFERRED
 }

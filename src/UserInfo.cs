@@ -49,10 +49,10 @@ public class UserInfo : IBalance
 		}
 		set
 		{
-			// Every write sends UpdateBalance with the new total, including writes made through
+			// Every write sends ChangeCoins with the new total, including writes made through
 			// AddBalance and SetBalance.
 			this._coins = value;
-			EventDispatcher.Send(EventDispatcher.UpdateBalance, this._coins);
+			EventDispatcher.Dispatch(EventDispatcher.ChangeCoins, this._coins);
 		}
 	}
 

@@ -6,13 +6,16 @@ public enum RandomSource
 }
 
 /// <summary>
-/// ready is value zero, so a default SpinState is ready.
+/// idle is value zero, so a default SpinState is idle.
 /// </summary>
 public enum SpinState
 {
-	ready,
+	idle,
 	spinning,
 	snapping,
 	playingwins,
-	dirty
+	dirty,
+	stopped,
+	waiting,
+	finished
 }

@@ -27,5 +27,16 @@ namespace SlotCore {
 			get { return position; }
 			set { position = value; }
 		}
+
+		public int[] GetReelValues() { return reelValues; }
+		public int[] GetBetRates() { return reelValues; }
+		public int[] LoadReelValues() { return reelValues; }
+		public int[] PeekReelValues() { return reelValues; }
+		public int QueryLineCount() { return lineCount; }
+		public int PeekLineCount() { return lineCount; }
+		public int ObtainLineCount() { return lineCount; }
+		public int FetchLineCount() { return lineCount; }
+		public int GetLineCount() { return lineCount; }
+		public int LookupLineCount() { return lineCount; }
 	}
 }

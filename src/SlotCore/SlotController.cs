@@ -132,13 +132,13 @@ namespace SlotCore
             // FindObjectOfType searches the scenes currently loaded, so a RiskView must already
             // exist when a session is entered.
             riskWindow = new RiskHandler(UnityEngine.Object.FindObjectOfType<RiskView>());
-            _slot_data.linePlay = _slot.refs.linesController.linesPlayed;
-            _slot.refs.linesController.betPerLine = rulesGame.GetReelValues()[0];
-            _slot_data.betValue = _slot.refs.linesController.betPerLine;
+            _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
+            _slot.refs.Credits.betPerLine = rulesGame.GetReelValues()[0];
+            _slot_data.betValue = _slot.refs.Credits.betPerLine;
             _index_data = 0;
             // The lines controller starts from the same balance the IBalance reports at entry.
             // Later balance changes go through _coin_manager only.
-            _slot.refs.linesController.SetCredit(balance.GetBalance());
+            _slot.refs.Credits.SetCredit(balance.GetBalance());
         }
 
         public void EnterLineSession(Slot slot, ReelState rulesGame, SlotView sView, IBalance balance)
@@ -149,11 +149,11 @@ namespace SlotCore
             _coin_manager = balance;
             _slot_data = new ValuePair();
             riskWindow = new RiskHandler(UnityEngine.Object.FindObjectOfType<RiskView>());
-            _slot_data.linePlay = _slot.refs.linesController.linesPlayed;
-            _slot.refs.linesController.betPerLine = rulesGame.GetBetRates()[0];
-            _slot_data.betValue = _slot.refs.linesController.betPerLine;
+            _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
+            _slot.refs.Credits.betPerLine = rulesGame.GetBetRates()[0];
+            _slot_data.betValue = _slot.refs.Credits.betPerLine;
             _index_data = 1;
-            _slot.refs.linesController.SetLocalData(balance.GetBalance());
+            _slot.refs.Credits.SetLocalData(balance.GetBalance());
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace SlotCore
                 _index_data = 0;
             }
             _slot_data.betValue = RulesGame.GetBetRates()[_index_data];
-            _slot.refs.linesController.betPerLine = RulesGame.LoadReelValues()[_index_data];
+            _slot.refs.Credits.betPerLine = RulesGame.LoadReelValues()[_index_data];
             UpdateBetTexts();
         }
 
@@ -193,11 +193,11 @@ namespace SlotCore
             _coin_manager = balance;
             _slot_data = new ValuePair();
             riskWindow = new RiskHandler(UnityEngine.Object.FindObjectOfType<RiskView>());
-            _slot_data.linePlay = _slot.refs.linesController.linesPlayed;
-            _slot.refs.linesController.betPerLine = rulesGame.GetBetRates()[0];
-            _slot_data.betValue = _slot.refs.linesController.betPerLine;
+            _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
+            _slot.refs.Credits.betPerLine = rulesGame.GetBetRates()[0];
+            _slot_data.betValue = _slot.refs.Credits.betPerLine;
             _index_data = 1;
-            _slot.refs.linesController.SetCredit(balance.GetBalance());
+            _slot.refs.Credits.SetCredit(balance.GetBalance());
         }
 
         public void LeaveToSpinScene()
@@ -224,17 +224,17 @@ namespace SlotCore
             _coin_manager = balance;
             _slot_data = new ValuePair();
             riskWindow = new RiskHandler(UnityEngine.Object.FindObjectOfType<RiskView>());
-            _slot_data.linePlay = _slot.refs.linesController.linesPlayed;
-            _slot.refs.linesController.betPerLine = rulesGame.GetReelValues()[0];
-            _slot_data.betValue = _slot.refs.linesController.betPerLine;
+            _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
+            _slot.refs.Credits.betPerLine = rulesGame.GetReelValues()[0];
+            _slot_data.betValue = _slot.refs.Credits.betPerLine;
             _index_data = 0;
-            _slot.refs.linesController.depositCredits(balance.GetBalance());
+            _slot.refs.Credits.depositCredits(balance.GetBalance());
         }
 
         private void ShowPayLineTimed(PayLine display, bool playSound)
         {
-            _slot.refs.lineDrawer.displayWinLines(display.linesWon);
-            CallbackTimer.CallLater(HideLines, 190f);
+            _slot.refs.Lines.displayWinLines(display.linesWon);
+            CallbackTimer.CallAfter(HideLines, 190f);
         }
 
         public void AddWinningsNow(int amount)
@@ -246,8 +246,8 @@ namespace SlotCore
 
         private void FlashPayLine(PayLine display, bool playSound)
         {
-            _slot.refs.lineDrawer.flashLines(display.linesWon);
-            CallbackTimer.Schedule(HideLines, 849f);
+            _slot.refs.Lines.flashLines(display.linesWon);
+            CallbackTimer.CallAfter(HideLines, 849f);
         }
 
         private void BindLineButtonsCycle()
@@ -285,7 +285,7 @@ namespace SlotCore
 
         private void HideWinLines()
         {
-            _slot.refs.lineDrawer.hideWinLines();
+            _slot.refs.Lines.hideWinLines();
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace SlotCore
                 _index_data = 0;
             }
             _slot_data.betValue = RulesGame.LoadReelValues()[_index_data];
-            _slot.refs.linesController.betPerLine = RulesGame.GetBetRates()[_index_data];
+            _slot.refs.Credits.betPerLine = RulesGame.GetBetRates()[_index_data];
             UpdateBetTextsAlt();
         }
 
@@ -521,11 +521,11 @@ namespace SlotCore
             }
             // _slot_data.linePlay is set before the loop so UpdateTotalBet uses the new count.
             _slot_data.linePlay = line;
-            while (_slot.refs.linesController.linesPlayed != line)
+            while (_slot.refs.Credits.linesPlayed != line)
             {
-                _slot.refs.linesController.incLinesPlayed();
+                _slot.refs.Credits.incLinesPlayed();
             }
-            _slot.refs.lineDrawer.displayLines(line);
+            _slot.refs.Lines.displayLines(line);
             UpdateTotalBet();
         }
 
@@ -561,8 +561,8 @@ namespace SlotCore
             }
             _slot_data.betValue = RulesGame.GetReelValues()[RulesGame.LoadReelValues().Length - 1];
             _slot_data.linePlay = RulesGame.QueryLineCount();
-            _slot.refs.linesController.betPerLine = RulesGame.LoadReelValues()[RulesGame.GetBetRates().Length - 1];
-            _slot.refs.linesController.linesPlayed = RulesGame.LineCount;
+            _slot.refs.Credits.betPerLine = RulesGame.LoadReelValues()[RulesGame.GetBetRates().Length - 1];
+            _slot.refs.Credits.linesPlayed = RulesGame.LineCount;
             slotView.SetLine(RulesGame.PeekLineCount());
             UpdateTotalBet();
             UpdateBetTexts();
@@ -595,11 +595,11 @@ namespace SlotCore
             _coin_manager = balance;
             _slot_data = new ValuePair();
             riskWindow = new RiskHandler(UnityEngine.Object.FindObjectOfType<RiskView>());
-            _slot_data.linePlay = _slot.refs.linesController.linesPlayed;
-            _slot.refs.linesController.betPerLine = rulesGame.ReelValues[1];
-            _slot_data.betValue = _slot.refs.linesController.betPerLine;
+            _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
+            _slot.refs.Credits.betPerLine = rulesGame.ReelValues[1];
+            _slot_data.betValue = _slot.refs.Credits.betPerLine;
             _index_data = 0;
-            _slot.refs.linesController.SetLocalData(balance.GetBalance());
+            _slot.refs.Credits.SetLocalData(balance.GetBalance());
         }
 
         public void CollectWinningsFifth()
@@ -669,8 +669,8 @@ namespace SlotCore
             }
             _slot_data.betValue = RulesGame.ReelValues[RulesGame.ReelValues.Length - 1];
             _slot_data.linePlay = RulesGame.LineCount;
-            _slot.refs.linesController.betPerLine = RulesGame.ReelValues[RulesGame.ReelValues.Length - 1];
-            _slot.refs.linesController.linesPlayed = RulesGame.LineCount;
+            _slot.refs.Credits.betPerLine = RulesGame.ReelValues[RulesGame.ReelValues.Length - 1];
+            _slot.refs.Credits.linesPlayed = RulesGame.LineCount;
             slotView.SetLine(RulesGame.LineCount);
             UpdateTotalBet();
             // The total is refreshed after both betValue and linePlay change, so it reflects the
@@ -693,10 +693,10 @@ namespace SlotCore
 
         private void ShowPayLineBriefly(PayLine display, bool playSound)
         {
-            _slot.refs.lineDrawer.displayLine(display.linesWon);
-            CallbackTimer.CallLater(() =>
+            _slot.refs.Lines.displayLine(display.linesWon);
+            CallbackTimer.CallAfter(() =>
             {
-                _slot.refs.lineDrawer.hideLines();
+                _slot.refs.Lines.hideLines();
             }, 1f);
         }
 
@@ -732,11 +732,11 @@ namespace SlotCore
             _coin_manager = balance;
             _slot_data = new ValuePair();
             riskWindow = new RiskHandler(UnityEngine.Object.FindObjectOfType<RiskView>());
-            _slot_data.linePlay = _slot.refs.linesController.linesPlayed;
-            _slot.refs.linesController.betPerLine = rulesGame.GetReelValues()[0];
-            _slot_data.betValue = _slot.refs.linesController.betPerLine;
+            _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
+            _slot.refs.Credits.betPerLine = rulesGame.GetReelValues()[0];
+            _slot_data.betValue = _slot.refs.Credits.betPerLine;
             _index_data = 0;
-            _slot.refs.linesController.SetLocalData(balance.GetBalance());
+            _slot.refs.Credits.SetLocalData(balance.GetBalance());
         }
 
         private void OnSpinWinAmount(GridPosition display, int linesWon)
@@ -766,7 +766,7 @@ namespace SlotCore
                 _index_data = 1;
             }
             _slot_data.betValue = RulesGame.PeekReelValues()[_index_data];
-            _slot.refs.linesController.betPerLine = RulesGame.GetBetRates()[_index_data];
+            _slot.refs.Credits.betPerLine = RulesGame.GetBetRates()[_index_data];
             UpdateBetTexts();
         }
 
@@ -778,8 +778,8 @@ namespace SlotCore
             }
             _slot_data.betValue = RulesGame.LoadReelValues()[RulesGame.GetReelValues().Length - 1];
             _slot_data.linePlay = RulesGame.QueryLineCount();
-            _slot.refs.linesController.betPerLine = RulesGame.GetBetRates()[RulesGame.LoadReelValues().Length - 1];
-            _slot.refs.linesController.linesPlayed = RulesGame.ObtainLineCount();
+            _slot.refs.Credits.betPerLine = RulesGame.GetBetRates()[RulesGame.LoadReelValues().Length - 1];
+            _slot.refs.Credits.linesPlayed = RulesGame.ObtainLineCount();
             slotView.SetLine(RulesGame.PeekLineCount());
             UpdateTotalBet();
             UpdateBetTexts();
@@ -825,7 +825,7 @@ namespace SlotCore
                 _index_data = 0;
             }
             _slot_data.betValue = RulesGame.LoadReelValues()[_index_data];
-            _slot.refs.linesController.betPerLine = RulesGame.LoadReelValues()[_index_data];
+            _slot.refs.Credits.betPerLine = RulesGame.LoadReelValues()[_index_data];
             UpdateMinibetTexts();
         }
 
@@ -930,11 +930,11 @@ namespace SlotCore
             _coin_manager = balance;
             _slot_data = new ValuePair();
             riskWindow = new RiskHandler(UnityEngine.Object.FindObjectOfType<RiskView>());
-            _slot_data.linePlay = _slot.refs.linesController.linesPlayed;
-            _slot.refs.linesController.betPerLine = rulesGame.ReelValues[0];
-            _slot_data.betValue = _slot.refs.linesController.betPerLine;
+            _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
+            _slot.refs.Credits.betPerLine = rulesGame.ReelValues[0];
+            _slot_data.betValue = _slot.refs.Credits.betPerLine;
             _index_data = 0;
-            _slot.refs.linesController.depositCredits(balance.GetBalance());
+            _slot.refs.Credits.depositCredits(balance.GetBalance());
         }
 
         /// <summary>
@@ -958,7 +958,7 @@ namespace SlotCore
             // The view-side bet and the controller's betPerLine come from the same table entry, so
             // the stake shown equals the stake charged.
             _slot_data.betValue = RulesGame.ReelValues[_index_data];
-            _slot.refs.linesController.betPerLine = RulesGame.ReelValues[_index_data];
+            _slot.refs.Credits.betPerLine = RulesGame.ReelValues[_index_data];
             UpdateBetTexts();
         }
 
@@ -970,8 +970,8 @@ namespace SlotCore
             }
             _slot_data.betValue = RulesGame.GetReelValues()[RulesGame.GetBetRates().Length - 1];
             _slot_data.linePlay = RulesGame.FetchLineCount();
-            _slot.refs.linesController.betPerLine = RulesGame.LoadReelValues()[RulesGame.GetBetRates().Length - 1];
-            _slot.refs.linesController.linesPlayed = RulesGame.GetLineCount();
+            _slot.refs.Credits.betPerLine = RulesGame.LoadReelValues()[RulesGame.GetBetRates().Length - 1];
+            _slot.refs.Credits.linesPlayed = RulesGame.GetLineCount();
             slotView.SetLine(RulesGame.LookupLineCount());
             UpdateTotalBet();
             UpdateMinibetTexts();
@@ -1004,11 +1004,11 @@ namespace SlotCore
             _coin_manager = balance;
             _slot_data = new ValuePair();
             riskWindow = new RiskHandler(UnityEngine.Object.FindObjectOfType<RiskView>());
-            _slot_data.linePlay = _slot.refs.linesController.linesPlayed;
-            _slot.refs.linesController.betPerLine = rulesGame.GetBetRates()[0];
-            _slot_data.betValue = _slot.refs.linesController.betPerLine;
+            _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
+            _slot.refs.Credits.betPerLine = rulesGame.GetBetRates()[0];
+            _slot_data.betValue = _slot.refs.Credits.betPerLine;
             _index_data = 0;
-            _slot.refs.linesController.depositCredits(balance.GetBalance());
+            _slot.refs.Credits.depositCredits(balance.GetBalance());
         }
 
         public void CollectWinningsGamble()
@@ -1039,7 +1039,7 @@ namespace SlotCore
 
         private void ShowPayLineLong(PayLine display, bool playSound)
         {
-            _slot.refs.lineDrawer.showWinLines(display.linesWon);
+            _slot.refs.Lines.showWinLines(display.linesWon);
             CallbackTimer.CallAfter(HideWinLines, 1122f);
         }
 
@@ -1105,11 +1105,11 @@ namespace SlotCore
                 return;
             }
             _slot_data.linePlay = line;
-            while (_slot.refs.linesController.linesPlayed != line)
+            while (_slot.refs.Credits.linesPlayed != line)
             {
-                _slot.refs.linesController.cycleLinesPlayed();
+                _slot.refs.Credits.cycleLinesPlayed();
             }
-            _slot.refs.lineDrawer.previewLines(line);
+            _slot.refs.Lines.previewLines(line);
             UpdateTotalBet();
         }
 
@@ -1152,7 +1152,7 @@ namespace SlotCore
 
         private void HideLines()
         {
-            _slot.refs.lineDrawer.hideLines();
+            _slot.refs.Lines.hideLines();
         }
 
         private void ToggleAutoSpinShown()
@@ -1181,11 +1181,11 @@ namespace SlotCore
             _coin_manager = balance;
             _slot_data = new ValuePair();
             riskWindow = new RiskHandler(UnityEngine.Object.FindObjectOfType<RiskView>());
-            _slot_data.linePlay = _slot.refs.linesController.linesPlayed;
-            _slot.refs.linesController.betPerLine = rulesGame.ReelValues[0];
-            _slot_data.betValue = _slot.refs.linesController.betPerLine;
+            _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
+            _slot.refs.Credits.betPerLine = rulesGame.ReelValues[0];
+            _slot_data.betValue = _slot.refs.Credits.betPerLine;
             _index_data = 0;
-            _slot.refs.linesController.depositCredits(balance.GetBalance());
+            _slot.refs.Credits.depositCredits(balance.GetBalance());
         }
 
         public void SubscribeAllHandlersFive()

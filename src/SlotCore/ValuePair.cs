@@ -5,5 +5,7 @@ namespace SlotCore {
 	public class ValuePair {
 		public int Column;
 		public int Row;
+		public int linePlay;
+		public int betValue;
 	}
 }

@@ -1,0 +1,15 @@
+/// <summary>
+/// The reply to an HTTP request: its status and its text, which is the error text when the request
+/// failed.
+/// </summary>
+public class HttpResponse
+{
+	public HttpStatus Ent { get; private set; }
+	public string DataBuffer { get; private set; }
+
+	public HttpResponse(HttpStatus status, string data)
+	{
+		Ent = status;
+		DataBuffer = data;
+	}
+}
