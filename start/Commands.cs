@@ -78,7 +78,7 @@ public static partial class Host
 		if (!go.activeSelf) return;
 		string[] shown = go.GetComponents<Component>()
 			.Where(c => c.GetType().GetMethod("ToString").DeclaringType != typeof(object) && !(c is Behaviour b && !b.enabled))
-			.Select(c => c.ToString()).ToArray();
+			.Select(c => c.ToString()).Where(text => text != "").ToArray();
 		Console.WriteLine(indent + go.name + (shown.Length > 0 ? ": " + string.Join(", ", shown) : ""));
 		for (int i = 0; i < go.transform.childCount; i++) Show(go.transform.GetChild(i).gameObject, indent + "  ");
 	}

@@ -25,10 +25,12 @@ public class BootTests
 	public void FailedOrNullReplyStillReachesLobbyWithNoConfig(int status, string body, string logged)
 	{
 		object sent = "none";
-		using (Play.Boot(status, body))
+		Play.Fresh();
+		using (Play.Serve(status, System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(body))))
 		{
 			EventDispatcher.AddListener(EventDispatcher.LoadMainConfig, data => sent = data);
-			Assert.True(Play.Until(() => sent == null));
+			Host.Boot();
+			Assert.True(Play.Until(() => sent == null && Engine.Find("Lobby") != null));
 			Assert.Contains(logged, Debug.Logs);
 			Assert.Null(RedirectConfig.ActiveConfig);
 			Assert.False(GameCore.Instance.SyncManager.IsWebViewOpen("CASINO"));

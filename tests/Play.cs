@@ -16,14 +16,17 @@ using Xunit;
 static class Play
 {
 	/// <summary>Forgets what an earlier test left in the game's statics and the saved prefs.</summary>
-	public static void Fresh()
+	public static void Fresh(bool keepSave = false)
 	{
 		((IDictionary<string, EventDispatcher.EventCallback>)typeof(EventDispatcher).GetField("completations", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		CallbackTimer.ActiveTimers.Clear();
 		RedirectConfig.ApplyConfigWithCasinoCheck(null);
 		GameCore.CurrentScreen = GameScreen.Lobby;
-		PlayerPrefs.FilePath = Path.GetTempFileName();
-		File.Delete(PlayerPrefs.FilePath);
+		if (!keepSave)
+		{
+			PlayerPrefs.FilePath = Path.GetTempFileName();
+			File.Delete(PlayerPrefs.FilePath);
+		}
 		Debug.Logs.Clear();
 		AndroidJavaObject.Calls.Clear();
 		Screen.width = 1280;
@@ -48,12 +51,13 @@ static class Play
 	}
 
 	/// <summary>Starts the game against a config server that answers the given status and body, and runs it to the lobby.</summary>
-	public static HttpListener Boot(int status = 200, string config = "{\"redirect\":\"http://127.0.0.1/casino\",\"isDemo\":false}")
+	public static HttpListener Boot(int status = 200, string config = "{\"redirect\":\"http://127.0.0.1/casino\",\"isDemo\":false}", bool keepSave = false)
 	{
-		Fresh();
+		Fresh(keepSave);
 		HttpListener server = Serve(status, Convert.ToBase64String(Encoding.UTF8.GetBytes(config)));
 		Host.Boot();
 		Assert.True(Until(() => Engine.Find("Lobby") != null));
+		Frames(1);
 		return server;
 	}
 

@@ -190,6 +190,7 @@ namespace UnityEngine
 		public Vector2 anchoredPosition;
 		public Vector2 offsetMin;
 		public Vector2 offsetMax;
+		public override string ToString() { return sizeDelta.x == 0f && sizeDelta.y == 0f ? "" : "at " + anchoredPosition + " size " + sizeDelta; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
