@@ -28,6 +28,10 @@ public static partial class Host
 		timer.SetActive(false);
 		Add<BonusView>(bonus, "btnBonus", Add<Button>(Make("button", bonus.transform, true)), "goTimer", timer, "txtTimer", Add<Text>(timer));
 
+		GameObject portrait = Make("portraitPanel", lobby.transform, true);
+		Add<PortraitLoader>(portrait, "Portrait", Add<Text>(Make("hint", portrait.transform, true), "text", "Turn the phone for more games").gameObject);
+		Add<DelayDestroy>(Add<Text>(Make("welcome", lobby.transform, true), "text", "Welcome!").gameObject);
+
 		GameObject tile = Make("GameView", null, true);
 		GameObject locker = Make("locker", tile.transform, true);
 		Add<GameView>(tile, "_buttonGame", Add<Button>(tile), "_icoGame", Add<Image>(Make("icon", tile.transform, true)),
@@ -35,6 +39,13 @@ public static partial class Host
 		Engine.MakeAsset(tile);
 		Add<GameController>(lobby, "PrefabGame", tile, "scrollPanel", panel.transform,
 			"backs", new List<Sprite> { new Sprite { name = "back_landscape" }, new Sprite { name = "back_portrait" } });
+	}
+
+	/// <summary>The web view plug-in's demo: a cube that reports its first hit of the target.</summary>
+	static void BuildWebDemo()
+	{
+		Add<UniWebViewCube>(Make("Cube"), "webViewDemo", Add<UniWebDemo>(Make("WebDemo")));
+		Make("Target");
 	}
 
 	static void RegisterWebPrefabs()

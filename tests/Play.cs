@@ -29,6 +29,7 @@ static class Play
 		}
 		Debug.Logs.Clear();
 		AndroidJavaObject.Calls.Clear();
+		AndroidJavaObject.Answers.Clear();
 		Screen.width = 1280;
 		Screen.height = 720;
 	}
