@@ -43,6 +43,10 @@ public static partial class Host
 		Add<Animator>(coin);
 		Add<CoinDrop>(coin);
 
+		GameObject frame = Make("portraitFrame");
+		Make("img", frame.transform);
+		Add<SlotLoader>(frame);
+
 		GameObject highlight = Make("HighlightLine");
 		for (int i = 0; i < 4; i++) Add<LineRenderer>(Make("segment" + (i + 1), highlight.transform), "enabled", false);
 		Add<HighlightLine>(highlight, "path", new[] { new Vector3(-2f, 1f, 0f), new Vector3(-1f, 0f, 0f), new Vector3(0f, -1f, 0f), new Vector3(1f, 0f, 0f), new Vector3(2f, 1f, 0f) });

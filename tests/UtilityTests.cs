@@ -1,9 +1,40 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class UtilityTests
 {
+	[Fact]
+	public void SmallEffectsShowStopVanishAndFollowTheOrientation()
+	{
+		using (Play.Boot())
+		{
+			Assert.NotNull(Engine.Find("Lobby/welcome"));
+			Assert.Null(Engine.Find("portraitPanel/hint"));
+			Host.Execute("screen 720 1280");
+			Play.Frames(41);
+			Assert.Null(Engine.Find("Lobby/welcome"));
+			Assert.NotNull(Engine.Find("portraitPanel/hint"));
+			Host.Execute("scene slot");
+			Play.Frames(2);
+			Assert.NotNull(Engine.Find("portraitFrame/img"));
+			Host.Execute("screen 1280 720");
+			Play.Frames(1);
+			Assert.Null(Engine.Find("portraitFrame/img"));
+			Host.Execute("send CoinDrop ShowMotion");
+			Assert.Equal("shows coin, playing CoinDrop", string.Join(", ", Engine.Find("CoinDrop").GetComponents<Component>().Skip(1).Take(2)));
+			Play.Frames(21);
+			Assert.Equal("hidden coin, playing Stop", string.Join(", ", Engine.Find("CoinDrop").GetComponents<Component>().Skip(1).Take(2)));
+			LineRenderer[] lines = Engine.Find("HighlightLine").GetComponentsInChildren<LineRenderer>();
+			Host.Execute("send HighlightLine DrawLines");
+			Assert.All(lines, l => Assert.True(l.enabled));
+			Assert.Equal(new Vector3(0f, -1f, 0f), lines[1].positions[1]);
+			Host.Execute("send HighlightLine SetVisible false");
+			Assert.All(lines, l => Assert.False(l.enabled));
+		}
+	}
+
 	[Fact]
 	public void ReachabilityStatusIsLoggedAtBoot()
 	{

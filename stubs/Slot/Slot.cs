@@ -117,7 +117,7 @@ public class Slot : MonoBehaviour
 
 	public override string ToString()
 	{
-		if (result == null) return state.ToString();
+		if (result == null || state == SpinState.spinning) return state.ToString();
 		List<string> rows = new List<string>();
 		for (int row = 0; row < rowCount; row++)
 		{

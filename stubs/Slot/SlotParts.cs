@@ -37,7 +37,7 @@ public class SlotCredits : MonoBehaviour
 
 	public void cycleLinesPlayed() { incLinesPlayed(); }
 
-	public override string ToString() { return betPerLine + " x " + linesPlayed + " lines"; }
+	public override string ToString() { return "bet " + betPerLine + " x " + linesPlayed + " lines"; }
 }
 
 /// <summary>Which lines are drawn: the played lines, single lines and the won lines.</summary>
