@@ -36,10 +36,6 @@ public class GameController : MonoBehaviour
         _rect = GetComponent<RectTransform>();
         _coins = _rect.GetComponentInChildren<CoinsView>();
         _scrollRect = _rect.GetComponentInChildren<ScrollRect>();
-        _bonus = _rect.GetComponentInChildren<BonusView>();
-        EventDispatcher.AddListener(EventDispatcher.ClickBonus, OnClickBonus);
-        // A cooldown that was still running when the game closed goes on from the saved click time.
-        StartBonusTimer(GameCore.Instance.SavedUserInfo.TimeClickBonus + BonusCooldownSeconds - CallbackTimer.GetTimestamp());
         _configs = GamesManager.GetConfigs();
 
         // With no games the method returns before the layout is created or events are subscribed,
@@ -54,6 +50,10 @@ public class GameController : MonoBehaviour
 
         EventDispatcher.AddListener(EventDispatcher.OrientationChange, SetOrientation);
         EventDispatcher.AddListener(EventDispatcher.GameStateChange, OnGameStateChange);
+        _bonus = _rect.GetComponentInChildren<BonusView>();
+        EventDispatcher.AddListener(EventDispatcher.ClickBonus, OnClickBonus);
+        // A cooldown that was still running when the game closed goes on from the saved click time.
+        StartBonusTimer(GameCore.Instance.SavedUserInfo.TimeClickBonus + BonusCooldownSeconds - CallbackTimer.GetTimestamp());
 
         // Applies the starting orientation directly, since the listener only fires on later
         // changes.

@@ -10,6 +10,9 @@ public class SyncService
 	private Dictionary<string, WebViewController> controllers = new Dictionary<string, WebViewController>();
 	private List<string> openChannels = new List<string>();
 
+	/// <summary>
+	/// showUi shows the bar with the "<" button that closes the view.
+	/// </summary>
 	public void OpenWebView(string channel, string url, UniWebViewEdgeInsets landscapeInsets, UniWebViewEdgeInsets portraitInsets, bool showUi)
 	{
 		if (!controllers.ContainsKey(channel))
