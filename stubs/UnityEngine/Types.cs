@@ -74,7 +74,10 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			drawn.Add("\"" + text + "\" " + position);
-			return tap.HasValue && position.Contains(tap.Value);
+			if (!tap.HasValue || !position.Contains(tap.Value)) return false;
+			// The topmost button takes the tap; it is not passed on to those beneath.
+			tap = null;
+			return true;
 		}
 	}
 
