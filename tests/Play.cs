@@ -39,14 +39,15 @@ static class Play
 		for (int i = 0; i < count; i++) Engine.Step(seconds);
 	}
 
-	/// <summary>Runs frames until done holds, for at most ten seconds of real time.</summary>
-	public static bool Until(Func<bool> done)
+	/// <summary>Runs frames until done holds, for at most ten seconds of real time; unless fast, game time keeps
+	/// to the clock, so HTTPRequest's timeout can't pass before a slow reply.</summary>
+	public static bool Until(Func<bool> done, bool fast = false)
 	{
 		DateTime end = DateTime.Now.AddSeconds(10);
 		while (!done() && DateTime.Now < end)
 		{
 			Engine.Step(0.05f);
-			Thread.Sleep(2);
+			Thread.Sleep(fast ? 2 : 50);
 		}
 		return done();
 	}

@@ -30,7 +30,7 @@ public class SlotTests
 		slot.refs.Credits.betPerLine = bet;
 		slot.refs.Credits.linesPlayed = lines;
 		Assert.True(slot.spin(false));
-		Assert.True(Play.Until(() => slot.state == SpinState.idle));
+		Assert.True(Play.Until(() => slot.state == SpinState.idle, true));
 		return slot;
 	}
 
@@ -48,10 +48,10 @@ public class SlotTests
 			Host.Execute("click spin");
 			Assert.Equal(SpinState.spinning, slot.state);
 			Assert.Equal(10000 - 2 * 5, Coins);
-			Assert.True(Play.Until(() => slot.state == SpinState.idle));
+			Assert.True(Play.Until(() => slot.state == SpinState.idle, true));
 			Assert.Equal("250", At<TextMesh>("SlotView/win").text);
 			Assert.Equal(9990, Coins);
-			Assert.True(Play.Until(() => At<SlotButton>("SlotView/collect").ToString() == "button active"));
+			Assert.True(Play.Until(() => At<SlotButton>("SlotView/collect").ToString() == "button active", true));
 			Host.Execute("click collect");
 			Assert.Equal("Gamble Amount\n250", At<TextMesh>("RiskView/amount").text);
 			Host.Execute("click close");
@@ -75,7 +75,7 @@ public class SlotTests
 			Assert.DoesNotContain(GUI.drawn, d => d.StartsWith("\"Spin\""));
 			Host.Execute("click Spin");
 			Assert.Equal(SpinState.spinning, slot.state);
-			Assert.True(Play.Until(() => slot.state == SpinState.idle));
+			Assert.True(Play.Until(() => slot.state == SpinState.idle, true));
 		}
 	}
 
