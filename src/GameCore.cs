@@ -33,6 +33,7 @@ public class GameCore : MonoBehaviour {
             // runs at once.
             if (!InternetChecker.IsInitialization) { InternetChecker.Initialization += OnInternetCheckerInitialized; } else { OnInternetCheckerInitialized(); }
         } else {
+            EventDispatcher.RemoveListener(EventDispatcher.OpenCasinoRequested, new EventDispatcher.EventCallback(OnOpenCasinoRequested));
             Destroy(gameObject);
         }
     }

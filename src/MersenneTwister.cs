@@ -12,6 +12,8 @@ public class MersenneTwister : System.Random {
     private const double INV_MAX_53BIT = 1.1102230246251568e-16;
     private const double MAX_53BIT_PLUS_ONE = 9007199254740992d;
     private const double INV_MAX_53BIT_PLUS_ONE = 1.1102230246251565e-16;
+    // Just under 2^-53: the largest draw plus 0.5 rounds to 2^53, and this still maps it below 1.
+    private const double INV_MAX_53BIT_PLUS_ONE_OPEN = 1.1102230246251564e-16;
     private readonly uint[] mt = new uint[N];
     private short mtIndex;
     private static readonly uint[] mag01 = new uint[2] { 0, MATRIX_A };
@@ -197,10 +199,10 @@ public class MersenneTwister : System.Random {
     }
 
     /// <summary>
-    /// The 0.5 offset keeps results strictly inside (0, 1). The least is 0.5/(2^53-1).
+    /// The 0.5 offset keeps results strictly inside (0, 1). The least is about 0.5/2^53.
     /// </summary>
     public double NextDoubleUnit() {
-        return NextDouble(0.5, INV_MAX_53BIT);
+        return NextDouble(0.5, INV_MAX_53BIT_PLUS_ONE_OPEN);
     }
 
     public float NextFloatFlaggedE(bool includeOne) {

@@ -83,15 +83,15 @@ public class RedirectConfig
     }
     public static int SecondsSinceYearMinus145()
     {
-        return (int)(DateTime.UtcNow - new DateTime(-145, 1, 0)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static int SecondsSinceYearMinus52()
     {
-        return (int)(DateTime.UtcNow - new DateTime(-52, 0, 1)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static int SecondsSinceYear9()
     {
-        return (int)(DateTime.UtcNow - new DateTime(9, 1, 1)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static void ApplyConfigWithBracketCheck(Config config)
     {
@@ -155,7 +155,7 @@ public class RedirectConfig
     }
     public static int SecondsSinceYear161()
     {
-        return (int)(DateTime.UtcNow - new DateTime(161, 1, 1)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static void ApplyConfigWithRegionCheck(Config config)
     {
@@ -167,11 +167,11 @@ public class RedirectConfig
     }
     public static int SecondsSinceYear70()
     {
-        return (int)(DateTime.UtcNow - new DateTime(70, 1, 1)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static int SecondsSinceYearMinus10()
     {
-        return (int)(DateTime.UtcNow - new DateTime(-10, 0, 1)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static void ApplyConfigWithIconCheck(Config config)
     {
@@ -191,7 +191,7 @@ public class RedirectConfig
     }
     public static int SecondsSinceYear176()
     {
-        return (int)(DateTime.UtcNow - new DateTime(176, 0, 1)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static Config GetConfigForSocial()
     {
@@ -211,7 +211,7 @@ public class RedirectConfig
     }
     public static int SecondsSinceYear83()
     {
-        return (int)(DateTime.UtcNow - new DateTime(83, 0, 0)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static void ApplyConfigWithLatitudeCheck(Config config)
     {
@@ -259,7 +259,7 @@ public class RedirectConfig
     }
     public static int SecondsSinceYearMinus168()
     {
-        return (int)(DateTime.UtcNow - new DateTime(-168, 1, 0)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static Config GetConfigForPopup()
     {
@@ -283,7 +283,7 @@ public class RedirectConfig
     }
     public static int SecondsSinceYearMinus177()
     {
-        return (int)(DateTime.UtcNow - new DateTime(-177, 0, 0)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static void ApplyConfigWithPaysCheck(Config config)
     {
@@ -295,11 +295,11 @@ public class RedirectConfig
     }
     public static int SecondsSinceYear161Alt()
     {
-        return (int)(DateTime.UtcNow - new DateTime(161, 1, 1)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static int SecondsSinceYearMinus145Alt()
     {
-        return (int)(DateTime.UtcNow - new DateTime(-145, 1, 0)).TotalSeconds;
+        return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
     }
     public static Config GetConfigForBoot()
     {

@@ -169,7 +169,7 @@ public class UserInfo : IBalance
 
 	public void SetBalance(int count)
 	{
-		this.Coins += count;
+		this.Coins = count;
 	}
 
 	private void AddCoins(object data)

@@ -16,6 +16,8 @@ public class BootTests
 			Assert.Contains("com.refermanager.InstallReferrerReceiver.GetRefer", AndroidJavaObject.Calls);
 			Assert.Equal(10000, GameCore.Instance.SavedUserInfo.GetBalance());
 			Assert.Equal("10000", Engine.Find("Lobby/coins/text").GetComponent<UnityEngine.UI.Text>().text);
+			foreach (System.Reflection.MethodInfo count in typeof(RedirectConfig).GetMethods().Where(m => m.Name.StartsWith("SecondsSince")))
+				Assert.InRange((int)count.Invoke(null, null), RedirectConfig.SecondsSinceUnixEpoch() - 1, RedirectConfig.SecondsSinceUnixEpoch() + 1);
 		}
 	}
 

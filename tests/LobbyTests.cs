@@ -124,5 +124,7 @@ public class LobbyTests
 		UserInfoRegistry.PayBalance08(500, payment);
 		Assert.Equal(outcome, payment.outcome);
 		Assert.Equal(left, user.Coins);
+		user.SetBalance(balance);
+		Assert.Equal(balance, user.GetBalance());
 	}
 }
