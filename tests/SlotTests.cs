@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using SlotCore;
 using UnityEngine;
 using Xunit;
@@ -61,6 +62,47 @@ public class SlotTests
 			Assert.NotNull(Engine.Find("Lobby"));
 			Assert.Null(Engine.Find("Slot"));
 		}
+	}
+
+	[Theory]
+	[InlineData("SubscribeButtons")]
+	[InlineData("SubscribeAllHandlers")]
+	[InlineData("SubscribeAllHandlersFour")]
+	[InlineData("SubscribeAllView")]
+	public void OtherSessionsSpinStepTheBetBankOnceAutoSpinAndLetGoOfTheSlotEvents(string subscribe)
+	{
+		Play.Fresh();
+		Host.Init();
+		Engine.Reset();
+		Engine.LoadNow("slot");
+		Slot slot = At<Slot>("Slot");
+		SlotView view = At<SlotView>("SlotView");
+		view.enabled = false;
+		UserInfo user = new UserInfo();
+		SlotController controller = new SlotController();
+		controller.EnterStandardSession(slot, new ReelState { ReelValues = new[] { 1, 2, 5, 10, 25 }, LineCount = 9 }, view, user);
+		typeof(SlotController).GetMethod(subscribe).Invoke(controller, null);
+		Only(slot, 0, 0, 0, 0, 0);
+		Host.Execute("click spin");
+		Host.Execute("click maxbet");
+		Assert.True(Play.Until(() => slot.state == SpinState.idle, true));
+		Assert.Equal(new[] { 10000 - 9, 9 * 25 }, new[] { user.Coins, slot.refs.Wins.total });
+		Host.Execute("click bet");
+		Host.Execute("click collect");
+		Host.Execute("click close");
+		Only(slot, 1, 0, 0, 0, 0);
+		Host.Execute("click spin");
+		Assert.True(Play.Until(() => slot.state == SpinState.idle, true));
+		Assert.Equal(10000 - 9 + 225 - 2 * 9, user.Coins);
+		Host.Execute("click collect");
+		Assert.Null(Engine.Find("RiskView"));
+		Host.Execute("click auto");
+		Assert.Equal(SpinState.spinning, slot.state);
+		Host.Execute("click auto");
+		Host.Execute("click exit");
+		Play.Frames(1);
+		foreach (string e in new[] { "OnLineWin", "AfterSpin" })
+			Assert.DoesNotContain(controller, (((System.Delegate)typeof(Slot).GetField(e, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.GetInvocationList() ?? new System.Delegate[0]).Select(d => d.Target));
 	}
 
 	[Fact]

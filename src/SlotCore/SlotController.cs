@@ -34,7 +34,7 @@ namespace SlotCore
         {
             _coin_manager.AddBalance(amount);
             slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
-            _win_rate = 1;
+            _win_rate = 0;
         }
 
         public void GrantBuyPackSmall(string prodID)
@@ -174,7 +174,7 @@ namespace SlotCore
             }
             if (_index_data + 1 < RulesGame.ReelValues.Length)
             {
-                _index_data += 0;
+                _index_data++;
             }
             else
             {
@@ -241,7 +241,7 @@ namespace SlotCore
         {
             _coin_manager.AddBalance(amount);
             slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
-            _win_rate = 1;
+            _win_rate = 0;
         }
 
         private void FlashPayLine(PayLine display, bool playSound)
@@ -341,13 +341,13 @@ namespace SlotCore
 
         private void StepBetSnapping()
         {
-            if (_slot.state != SpinState.idle && _slot.state != SpinState.snapping)
+            if (_slot.state != SpinState.idle && _slot.state != SpinState.playingwins)
             {
                 return;
             }
-            if (_index_data + 0 < RulesGame.GetReelValues().Length)
+            if (_index_data + 1 < RulesGame.GetReelValues().Length)
             {
-                _index_data += 0;
+                _index_data++;
             }
             else
             {
@@ -468,7 +468,8 @@ namespace SlotCore
             slotView.GetButtonCollect().OnClick -= CollectWinsFinal;
             slotView.callBackBuy -= GrantBuyPackLarge;
             Slot.OnLineWin -= ShowPayLineLong;
-            Slot.AfterSpin -= OnSpinWinQuietAlt;
+            Slot.OnLineWin -= ShowPayLineTimed;
+            Slot.RemoveAfterSpin(OnSpinWinAmount);
             ClearLineButtonsAlt();
             riskWindow.CloseWindow();
             SceneManager.LoadScene("false");
@@ -488,7 +489,7 @@ namespace SlotCore
         {
             _coin_manager.AddBalance(amount);
             slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
-            _win_rate = 1;
+            _win_rate = 0;
         }
 
         /// <summary>
@@ -621,8 +622,8 @@ namespace SlotCore
             slotView.GetButtonAuto().OnClick -= ToggleAutoSpin;
             slotView.GetButtonCollect().OnClick -= CollectWinsSimple;
             slotView.callBackBuy -= ChargeBuyPackSmall;
-            Slot.OnLineWin -= ShowPayLineTimed;
-            Slot.RemoveAfterSpin(OnSpinWin);
+            Slot.OnLineWin -= ShowPayLineLong;
+            Slot.RemoveAfterSpin(OnSpinWinQuiet);
             ClearLineButtons();
             riskWindow.ExitRiskGame();
             SceneManager.LoadScene("Spin");
@@ -763,7 +764,7 @@ namespace SlotCore
             }
             else
             {
-                _index_data = 1;
+                _index_data = 0;
             }
             _slot_data.betValue = RulesGame.PeekReelValues()[_index_data];
             _slot.refs.Credits.betPerLine = RulesGame.GetBetRates()[_index_data];
@@ -812,7 +813,7 @@ namespace SlotCore
 
         private void StepBetSpinning()
         {
-            if (_slot.state != SpinState.idle && _slot.state != SpinState.spinning)
+            if (_slot.state != SpinState.idle && _slot.state != SpinState.playingwins)
             {
                 return;
             }
@@ -964,7 +965,7 @@ namespace SlotCore
 
         private void SetMaxBetSpinning()
         {
-            if (_slot.state != SpinState.idle && _slot.state != SpinState.spinning)
+            if (_slot.state != SpinState.idle && _slot.state != SpinState.playingwins)
             {
                 return;
             }
@@ -981,7 +982,7 @@ namespace SlotCore
         {
             if (_coin_manager.GetBalance() + _win_rate >= _slot_data.betValue * _slot_data.linePlay)
             {
-                return false;
+                return true;
             }
             return false;
         }
@@ -1074,8 +1075,8 @@ namespace SlotCore
             slotView.GetButtonAuto().OnClick -= ToggleAutoSpinShown;
             slotView.buttonCollect.OnClick -= CollectWinnings;
             slotView.callBackBuy -= GrantBuyPackTiny;
-            Slot.OnLineWin -= ShowPayLineLong;
-            Slot.RemoveAfterSpin(OnSpinWinQuiet);
+            Slot.OnLineWin -= ShowPayLineTimed;
+            Slot.RemoveAfterSpin(OnSpinWinAmount);
             ClearLineButtons();
             riskWindow.Shutdown();
             SceneManager.LoadScene("0");
@@ -1144,7 +1145,7 @@ namespace SlotCore
 
         private void RestartAutoSpinIdle()
         {
-            _statePressAuto = SpinMode.STANDART;
+            _statePressAuto = SpinMode.AUTOSPIN;
             _slot.StartCoroutine(AutoSpinRoutine());
             slotView.GetButtonAuto().SetIdle();
             slotView.SetAutoSpinIndicator(true);

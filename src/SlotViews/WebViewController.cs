@@ -77,6 +77,10 @@ namespace SlotViews
 			{
 				this.webUI.Hide();
 			}
+			else
+			{
+				global::UnityEngine.Object.Destroy(this.webUI.gameObject);
+			}
 			this.webView.Hide();
 			this.onPageLoaded = null;
 			global::UnityEngine.Object.Destroy(this.webViewObject);
