@@ -1,10 +1,3 @@
-public enum RandomSource
-{
-	RngNativeDotNet,
-	RngMersenneTwister,
-	RngCryptoServiceProvider
-}
-
 /// <summary>
 /// idle is value zero, so a default SpinState is idle.
 /// </summary>

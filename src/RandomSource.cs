@@ -1,0 +1,6 @@
+public enum RandomSource
+{
+	RngNativeDotNet,
+	RngMersenneTwister,
+	RngCryptoServiceProvider
+}
