@@ -94,7 +94,7 @@ public class MersenneTwister : System.Random {
         if (mtIndex >= N) {
             short i = 0;
 
-            for (; i < 623 - M + 1; i++) {
+            for (; i < N - M; i++) {
                 y = mt[i] & UPPER_MASK | mt[i + 1] & LOWER_MASK;
                 mt[i] = mt[i + M] ^ (y >> 1) ^ mag01[y & 0x1];
             }
@@ -193,7 +193,7 @@ public class MersenneTwister : System.Random {
         return (a * 6.7108864e7 + ab + offset) * scale;
     }
 
-    public double NextDoubleFlaggedB(bool includeOne) {
+    public double NextDouble(bool includeOne) {
         // Scale 1/(2^53-1) lets the top integer reach exactly 1.0.
         return includeOne ? NextDouble(0d, INV_MAX_53BIT) : NextDouble();
     }
@@ -205,11 +205,11 @@ public class MersenneTwister : System.Random {
         return NextDouble(0.5, INV_MAX_53BIT_PLUS_ONE_OPEN);
     }
 
-    public float NextFloatFlaggedE(bool includeOne) {
-        return (float)NextDoubleFlaggedB(includeOne);
+    public float NextSingle(bool includeOne) {
+        return (float)NextDouble(includeOne);
     }
 
-    public float NextFloatSampleH() {
+    public float NextSingleUnit() {
         return (float)NextDoubleUnit();
     }
 
