@@ -12,7 +12,7 @@ public class AnalyticsReporter {
 		}	
 	}
 	
-	public static void SyncBridgeValue26()
+	public static void Initialize()
 	{
 		Debug.LogError("[ReferrerUtils] Initialization");
 		

@@ -8,10 +8,10 @@ public class ConfigReplyHandlers
 	public static void ApplyInitConfig(HttpResponse response)
 	{
 		Config obj = null;
-		bool flag = response.Ent == HttpStatus.OK;
+		bool flag = response.Status == HttpStatus.OK;
 		if (flag)
 		{
-			string readData = Base64Codec.DecodeBase64(response.DataBuffer);
+			string readData = Base64Codec.DecodeBase64(response.Text);
 			JSONObject uiManager = JSONObject.Create(readData, -2, false, false);
 			bool flag2 = !uiManager.IsNull;
 			if (flag2)
@@ -34,7 +34,7 @@ public class ConfigReplyHandlers
 		}
 		else
 		{
-			Debug.LogError("[init] status " + response.Ent);
+			Debug.LogError("[init] status " + response.Status);
 		}
 		// Also reached when the status is not OK or the JSON is null, so listeners then receive
 		// null.

@@ -262,7 +262,7 @@ public class EventDispatcher {
             completations[e] -= a;
     }
 
-    public static void UnsubscribeB(string e, EventCallback a)
+    public static void Unsubscribe(string e, EventCallback a)
     {
         if (completations.ContainsKey(e))
             completations[e] -= a;

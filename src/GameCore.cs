@@ -9,7 +9,7 @@ public class GameCore : MonoBehaviour {
     /// <summary>
     /// Loaded and registered on first access, including from pause or quit.
     /// </summary>
-    public UserInfo SavedUserInfo { get { if (userInfo == null) { userInfo = UserInfoStorage.LoadUserInfo31(); UserInfoRegistry.BindProvider01(userInfo); } return userInfo; } }
+    public UserInfo SavedUserInfo { get { if (userInfo == null) { userInfo = UserInfoStorage.LoadUserInfo(); UserInfoRegistry.BindProvider01(userInfo); } return userInfo; } }
     SyncService syncManager = new SyncService();
     public SyncService SyncManager { get { return syncManager; } }
     EventHub eventHub = new EventHub();
@@ -42,7 +42,7 @@ public class GameCore : MonoBehaviour {
         isInitialized = true;
         SceneLoader.Initialize(null);
         eventHub.Begin();ConfigLoader.Load();
-        AnalyticsReporter.SyncBridgeValue26();
+        AnalyticsReporter.Initialize();
         SceneLoader.LoadStartScene();
     }
     void OpenCasino()

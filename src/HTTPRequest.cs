@@ -108,22 +108,22 @@ public class HTTPRequest : MonoBehaviour
         }
 
         //interpret request and send event
-        HttpResponse h = null;
+        HttpResponse response = null;
         if (!isTimeOut && www.error == null)
         {
-            h = new HttpResponse(HttpStatus.OK, www.text);
+            response = new HttpResponse(HttpStatus.OK, www.text);
         }
         else
         {
             // Timeouts and transport errors both become ClientError; on a timeout the request is
             // not stopped here.
-            h = new HttpResponse(HttpStatus.ClientError, www.error);
+            response = new HttpResponse(HttpStatus.ClientError, www.error);
 
         }
 
         if (AfterRequest != null)
         {
-            AfterRequest(h);
+            AfterRequest(response);
         }
 
         // This is only reached through the coroutine, so with TEST set the object stays in the

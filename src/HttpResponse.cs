@@ -4,12 +4,12 @@
 /// </summary>
 public class HttpResponse
 {
-	public HttpStatus Ent { get; private set; }
-	public string DataBuffer { get; private set; }
+	public HttpStatus Status { get; private set; }
+	public string Text { get; private set; }
 
 	public HttpResponse(HttpStatus status, string data)
 	{
-		Ent = status;
-		DataBuffer = data;
+		Status = status;
+		Text = data;
 	}
 }

@@ -23,7 +23,7 @@ public interface IAnalyticsService
 
 	void ReportError(string message);
 
-	void TrackRevenue(h revenue);
+	void TrackRevenue(YandexAppMetricaRevenue revenue);
 
 	/// <summary>
 	/// Unsigned, so a negative timeout cannot be passed.

@@ -16,7 +16,7 @@ public class PrefabUGIUSpin : MonoBehaviour
 		
 		// Turn off the prefab's own GUI so the Spin button drives it.
 		a.GetComponent<SlotSimpleGUI>().enabled = false;
-		GUIMgr.gje.getButton("Spin").onClick.AddListener(()=>{
+		GUIMgr.instance.getButton("Spin").onClick.AddListener(()=>{
 			Debug.Log("Spinning");
 			a.GetComponent<Slot>().spin(true);
 		});

@@ -33,7 +33,7 @@ public class UserInfoStorage
 		PlayerPrefs.Save();
 	}
 
-	public static UserInfo LoadUserInfo31()
+	public static UserInfo LoadUserInfo()
 	{
 		if (PlayerPrefs.HasKey(StorageKey))
 		{

@@ -98,7 +98,7 @@ public class LobbyTests
 			CurrentDayOfYear = 348, TimeClickBonus = 1797216263, RegisterURL = "http://127.0.0.1/r?{0}", OpenGamesIds = new List<int> { 3, 4 } };
 		UserInfoStorage.SaveUserInfo(saved);
 		PlayerPrefs.FilePath = PlayerPrefs.FilePath;
-		UserInfo loaded = UserInfoStorage.LoadUserInfo31();
+		UserInfo loaded = UserInfoStorage.LoadUserInfo();
 		Assert.Equal(new object[] { 1234, "2026-12-14", 2, 3, 4, 348, 1797216263, "http://127.0.0.1/r?{0}", "3,4" },
 			new object[] { loaded.Coins, loaded.InstallDate, loaded.CountLoginDemo, loaded.CountLoginCasino, loaded.CountLoginThisDay,
 				loaded.CurrentDayOfYear, loaded.TimeClickBonus, loaded.RegisterURL, string.Join(",", loaded.OpenGamesIds) });

@@ -75,9 +75,9 @@ public class UtilityTests
 		ConfigLoader.CreateShortcutIcon("Lobby");
 		Assert.Contains("[device] com.timecheck.Info.ShortcutIcon(com.unity3d.player.UnityPlayer.currentActivity, Lobby, icon)", Debug.Logs);
 		AndroidJavaObject.Answers["com.refermanager.InstallReferrerReceiver.GetRefer"] = "utm_source=ads";
-		AnalyticsReporter.SyncBridgeValue26();
+		AnalyticsReporter.Initialize();
 		AndroidJavaObject.Answers["com.refermanager.InstallReferrerReceiver.GetRefer"] = "empty";
-		AnalyticsReporter.SyncBridgeValue26();
+		AnalyticsReporter.Initialize();
 		Assert.Equal("utm_source=ads", AnalyticsReporter.ReferralSource);
 	}
 

@@ -3,4 +3,4 @@
 public class YandexAppMetricaConfig { }
 
 /// <summary>The plug-in's revenue record.</summary>
-public class h { }
+public class YandexAppMetricaRevenue { }

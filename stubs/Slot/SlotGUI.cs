@@ -20,11 +20,11 @@ public class SlotSimpleGUI : MonoBehaviour
 /// <summary>Finds the UI buttons among its children by name.</summary>
 public class GUIMgr : MonoBehaviour
 {
-	public static GUIMgr gje;
+	public static GUIMgr instance;
 
 	void Awake()
 	{
-		gje = this;
+		instance = this;
 	}
 
 	public Button getButton(string name)
