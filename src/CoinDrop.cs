@@ -17,7 +17,7 @@ public class CoinDrop : MonoBehaviour
 		animationMine = GetComponent<Animator>();
 	}
 	
-	IEnumerator playAnimationWithDelayNO( float delay, System.Action triggerAction )
+	IEnumerator callAfterDelay( float delay, System.Action triggerAction )
 	{
 		yield return new WaitForSeconds( delay );
 		triggerAction ();
@@ -29,7 +29,7 @@ public class CoinDrop : MonoBehaviour
 		animationMine.Play ("CoinDrop");
 		// Each call starts its own timer; earlier timers still run and call StopMotion when they
 		// expire.
-		StartCoroutine( playAnimationWithDelayNO( delayTime, StopMotion ) );
+		StartCoroutine( callAfterDelay( delayTime, StopMotion ) );
 	}
 	
 	public void StopMotion()

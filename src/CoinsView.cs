@@ -9,28 +9,28 @@ public class CoinsView : MonoBehaviour {
 	public int tweenMoney;
 
 	void OnDestroy () {
-		EventDispatcher.RemoveListener(EventDispatcher.ChangeCoins, DoInit);
+		EventDispatcher.RemoveListener(EventDispatcher.ChangeCoins, OnCoinsChanged);
 	}
 
 	public void Awake() {
 		txtCoins.text = GameCore.Instance.SavedUserInfo.Coins.ToString();
 		tweenMoney = GameCore.Instance.SavedUserInfo.Coins;
-		EventDispatcher.AddListener(EventDispatcher.ChangeCoins, DoInit);
+		EventDispatcher.AddListener(EventDispatcher.ChangeCoins, OnCoinsChanged);
 	}
 
-	private void DoInit(object data) {
-		DoToInitPlatingCell((int)data, EaseType.EaseOutQuad);
+	private void OnCoinsChanged(object data) {
+		TweenCoinsTo((int)data, EaseType.EaseOutQuad);
 	}
 
-	private void DoToInitPlatingCell(int value, EaseType type) {
+	private void TweenCoinsTo(int value, EaseType type) {
 		TweenParms parms = new TweenParms()
 			.Prop("tweenMoney",value)
 			.Ease(type)
-			.OnUpdate(UpdateUIAddValue);
+			.OnUpdate(UpdateCoinsText);
 		HOTween.To(this, 0.5f, parms);
 	}
 
-	private void UpdateUIAddValue(){
+	private void UpdateCoinsText(){
 		txtCoins.text = tweenMoney.ToString("#,##0");
 	}
 

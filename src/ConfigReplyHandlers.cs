@@ -7,25 +7,25 @@ public class ConfigReplyHandlers
 {
 	public static void ApplyInitConfig(HttpResponse response)
 	{
-		Config obj = null;
+		Config config = null;
 		bool flag = response.Status == HttpStatus.OK;
 		if (flag)
 		{
 			string readData = Base64Codec.DecodeBase64(response.Text);
-			JSONObject uiManager = JSONObject.Create(readData, -2, false, false);
-			bool flag2 = !uiManager.IsNull;
+			JSONObject json = JSONObject.Create(readData, -2, false, false);
+			bool flag2 = !json.IsNull;
 			if (flag2)
 			{
-				obj = ConfigSerializer.Deserialize(uiManager);
+				config = ConfigSerializer.Deserialize(json);
 				// If a config with the same isDemo mode is already active, it is kept and this
 				// reply is dropped without sending LoadMainConfig.
-				bool flag3 = RedirectConfig.ActiveConfig != null && RedirectConfig.ActiveConfig.isDemo == obj.isDemo;
+				bool flag3 = RedirectConfig.ActiveConfig != null && RedirectConfig.ActiveConfig.isDemo == config.isDemo;
 				if (flag3)
 				{
 					Debug.LogError("[Config] Now we have valid config");
 					return;
 				}
-				RedirectConfig.ApplyConfigWithCasinoCheck(obj);
+				RedirectConfig.ApplyConfigWithCasinoCheck(config);
 			}
 			else
 			{
@@ -38,7 +38,7 @@ public class ConfigReplyHandlers
 		}
 		// Also reached when the status is not OK or the JSON is null, so listeners then receive
 		// null.
-		EventDispatcher.Dispatch(EventDispatcher.LoadMainConfig, obj);
+		EventDispatcher.Dispatch(EventDispatcher.LoadMainConfig, config);
 	}
 
 	public ConfigReplyHandlers()

@@ -13,7 +13,7 @@ public class GameController : MonoBehaviour
     [SerializeField]
     private List<Sprite> backs = null;
     public RectTransform scrollPanel;
-    private IReelLayout _prefab;
+    private IReelLayout _layout;
     [SerializeField]
     private Material lockedMaterial;
     private BonusView _bonus;
@@ -31,7 +31,7 @@ public class GameController : MonoBehaviour
         EventDispatcher.RemoveListener(EventDispatcher.ClickBonus, OnClickBonus);
     }
 
-    public void Initialization(ScreenOrientation pos)
+    public void Initialization(ScreenOrientation orientation)
     {
         _rect = GetComponent<RectTransform>();
         _coins = _rect.GetComponentInChildren<CoinsView>();
@@ -46,7 +46,7 @@ public class GameController : MonoBehaviour
             return;
         }
 
-        _prefab = new GridLayout();
+        _layout = new GridLayout();
 
         EventDispatcher.AddListener(EventDispatcher.OrientationChange, SetOrientation);
         EventDispatcher.AddListener(EventDispatcher.GameStateChange, OnGameStateChange);
@@ -57,7 +57,7 @@ public class GameController : MonoBehaviour
 
         // Applies the starting orientation directly, since the listener only fires on later
         // changes.
-        SetOrientation(pos);
+        SetOrientation(orientation);
     }
 
     public void DestroyObject()
@@ -71,21 +71,21 @@ public class GameController : MonoBehaviour
     {
         ScreenOrientation type = (ScreenOrientation)param;
         // Only Landscape picks preset A; every other orientation gets preset B.
-        _prefab.HandleMessage(type == ScreenOrientation.Landscape ? RedirectConfig.LayoutPresetA : RedirectConfig.LayoutPresetB);
+        _layout.HandleMessage(type == ScreenOrientation.Landscape ? RedirectConfig.LayoutPresetA : RedirectConfig.LayoutPresetB);
 
-        SetPreloadData(GamesManager.GetViewParams(type));
+        ApplyViewParams(GamesManager.GetViewParams(type));
         // backs needs at least two sprites: index 0 for landscape, index 1 for the rest.
         _rect.FindChild("background/front").GetComponent<Image>().sprite = (type == ScreenOrientation.Landscape) ? backs[0] : backs[1];
 
         // Only the panel height changes: it is the negated layout value for the game count, and
         // the width is kept.
-        scrollPanel.sizeDelta = new Vector2(scrollPanel.sizeDelta.x, -_prefab.GetSymbolAt(_configs.Count));
+        scrollPanel.sizeDelta = new Vector2(scrollPanel.sizeDelta.x, -_layout.GetSymbolAt(_configs.Count));
 
         CreateGames(type);
     }
 
     //set all configs data to target localPosition, sizeDelta and  localScale
-    private void SetPreloadData(List<ItemViewParam> data)
+    private void ApplyViewParams(List<ItemViewParam> data)
     {
         foreach (var g in data)
         {
@@ -148,8 +148,8 @@ public class GameController : MonoBehaviour
     //set game item position and size from the current layout
     void SetItemSize(RectTransform item, int i)
     {
-        item.anchoredPosition = _prefab.GetSymbolPosition(i);
-        item.sizeDelta = _prefab.GetReelSize();
+        item.anchoredPosition = _layout.GetSymbolPosition(i);
+        item.sizeDelta = _layout.GetReelSize();
     }
 
     //callback from game state change, show Game only in lobby

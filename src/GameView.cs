@@ -14,7 +14,7 @@ public class GameView : MonoBehaviour, IPaymentCallback
 
 	private GameItem _infoGame;
 
-	bool state = false;
+	bool unlocked = false;
 
 	Vector2[] sizeLock = new Vector2[]{new Vector3(0.8f, 0.8f, 1), new Vector3(1.24f, 1.24f, 1)};
 
@@ -35,7 +35,7 @@ public class GameView : MonoBehaviour, IPaymentCallback
 
 	public void ClickButton()
 	{
-		if (!state)
+		if (!unlocked)
 		{
 			UserInfoRegistry.PayBalance08(_infoGame.Cost, this);
 		}
@@ -49,7 +49,7 @@ public class GameView : MonoBehaviour, IPaymentCallback
 
 	public void SuccessPay()
 	{
-		state = true;
+		unlocked = true;
 		_lockerInfo.SetActive(false);
 		EventDispatcher.Dispatch(EventDispatcher.OpenGames, _infoGame.Id);
 	}
@@ -59,7 +59,7 @@ public class GameView : MonoBehaviour, IPaymentCallback
 		Debug.LogError("Popup");
 	}
 
-	public void Initialization(GameItem info, ScreenOrientation stateScreen)
+	public void Initialization(GameItem info, ScreenOrientation orientation)
 	{
 		if (info == null)
 		{
@@ -77,10 +77,10 @@ public class GameView : MonoBehaviour, IPaymentCallback
 		if (!info.Locked)
 		{
 			_lockerInfo.SetActive(false);
-			state = true;
+			unlocked = true;
 		}
 
-		UpdateScale(stateScreen);
+		UpdateScale(orientation);
 	}
 
 	public void UpdateScale(object data)

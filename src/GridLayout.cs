@@ -21,12 +21,12 @@ public class GridLayout : IReelLayout {
     private int rowHeight = 235;
     private int columnWidth = 230;
     private int left = -230;
-    public void HandleMessage(object[] a) {
-        columns = (int)a[0];
-        top = (int)a[1];
-        rowHeight = (int)a[2];
-        columnWidth = (int)a[3];
-        left = (int)a[4];
-        offset = (UnityEngine.Vector2)a[5];
+    public void HandleMessage(object[] args) {
+        columns = (int)args[0];
+        top = (int)args[1];
+        rowHeight = (int)args[2];
+        columnWidth = (int)args[3];
+        left = (int)args[4];
+        offset = (UnityEngine.Vector2)args[5];
     }
 }

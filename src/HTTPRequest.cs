@@ -62,7 +62,7 @@ public class HTTPRequest : MonoBehaviour
 
         if (!TEST)
         {
-            StartCoroutine(WaitForRequset(www, AfterRequest));
+            StartCoroutine(WaitForRequest(www, AfterRequest));
         }
 
         // The returned WWW may still be in flight; the result arrives through AfterRequest.
@@ -86,16 +86,16 @@ public class HTTPRequest : MonoBehaviour
     // Request server with timeout and stop request after timeout
     // Wait for over TIME_OUT (default = 10 sec) then stop request and 
     // call AfterRequest function with ClientError code
-    public IEnumerator WaitForRequset(WWW www, System.Action<HttpResponse> AfterRequest = default(Action<HttpResponse>))
+    public IEnumerator WaitForRequest(WWW www, System.Action<HttpResponse> AfterRequest = default(Action<HttpResponse>))
     {
-        float timeStemp = 0f;
+        float elapsed = 0f;
         bool isTimeOut = false;
 
         while (!www.isDone)
         {
             // Elapsed time is checked before it is added to, so the wait ends on the first frame
             // past TIME_OUT.
-            if (timeStemp > TIME_OUT)
+            if (elapsed > TIME_OUT)
             {
                 isTimeOut = true;
                 break;
@@ -103,7 +103,7 @@ public class HTTPRequest : MonoBehaviour
 
             // Time.deltaTime follows Time.timeScale, so with the time scale at zero the timeout
             // never triggers.
-            timeStemp += Time.deltaTime;
+            elapsed += Time.deltaTime;
             yield return null;
         }
 

@@ -5,5 +5,5 @@ public interface IBalance
 {
     int GetBalance();
     void AddBalance(int Money);
-    void SetBalance(int Type);
+    void SetBalance(int Money);
 }

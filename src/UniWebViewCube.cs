@@ -6,8 +6,8 @@ public class UniWebViewCube : MonoBehaviour {
 	private float startTime;
 	private bool firstHit = true;
 
-	private void OnCollisionEnter(Collision a) {
-		if (a.gameObject.name == "Target") {
+	private void OnCollisionEnter(Collision collision) {
+		if (collision.gameObject.name == "Target") {
 			webViewDemo.ShowAlertInWebview(Time.time - startTime, firstHit);
 			// Cleared after reporting, so only the first Target collision passes true.
 			firstHit = false;

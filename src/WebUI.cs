@@ -46,10 +46,10 @@ public class WebUI : UnityEngine.MonoBehaviour
 
     public static WebUI CreateUI()
     {
-        UnityEngine.GameObject a = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
+        UnityEngine.GameObject ui = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
                                        UnityEngine.Resources.Load<UnityEngine.GameObject>("Prefabs/WebViewPref")
                                    );
         // Returns null if the loaded prefab carries no WebUI component.
-        return a.GetComponent<WebUI>();
+        return ui.GetComponent<WebUI>();
     }
 }

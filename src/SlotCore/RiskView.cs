@@ -24,12 +24,12 @@ namespace SlotCore {
 			get { return txtCurrentMoney; }
 		}
 
-		public void Show(int a, List<int> b) {
+		public void Show(int amount, List<int> history) {
 			gameObject.SetActive(true);
-			txtCurrentMoney.text = "Gamble Amount\n" + a;
+			txtCurrentMoney.text = "Gamble Amount\n" + amount;
 			// The possible win is double the stake, e.g. 50 gives 100.
-			NextMoneyText.text = "Gamble to Win\n" + a * 2;
-			ShowHistory(b);
+			NextMoneyText.text = "Gamble to Win\n" + amount * 2;
+			ShowHistory(history);
 			// Each opening resets the main card to the first icon.
 			mainCard.sprite = iconsCard[0];
 		}
@@ -46,22 +46,22 @@ namespace SlotCore {
 			gameObject.SetActive(false);
 		}
 
-		private void ShowHistory(List<int> a) {
+		private void ShowHistory(List<int> history) {
 			int i = 0;
 			// The newest entry (end of list) fills cards[0]; older entries beyond cards.Length are
 			// dropped.
-			for (int k = a.Count - 1; k >= 0; k--) {
+			for (int k = history.Count - 1; k >= 0; k--) {
 				if (i + 1 > cards.Length) {
 					break;
 				}
 				// Value 1 shows iconsCard[1]; any other value shows iconsCard[2].
-				cards[i].sprite = a[k] == 1 ? iconsCard[1] : iconsCard[2];
+				cards[i].sprite = history[k] == 1 ? iconsCard[1] : iconsCard[2];
 				i++;
 			}
 		}
 
-		public void ShowCard(int a) {
-			mainCard.sprite = iconsCard[a];
+		public void ShowCard(int card) {
+			mainCard.sprite = iconsCard[card];
 		}
 
 		public TextMesh NextMoneyText {

@@ -5,22 +5,22 @@ namespace SlotCore {
 	/// Shows the child "img" only in portrait, toggling it when orientation changes.
 	/// </summary>
 	public class SlotLoader : MonoBehaviour {
-		private GameObject Triggerbutton;
+		private GameObject portraitImage;
 		private bool isPortrait;
 
 		private void Awake() {
-			Triggerbutton = transform.FindChild("img")
+			portraitImage = transform.FindChild("img")
 				.gameObject;
 			// Square screens count as landscape.
 			isPortrait = Screen.width < Screen.height;
-			Triggerbutton.SetActive(isPortrait);
+			portraitImage.SetActive(isPortrait);
 		}
 
 		// Update is called once per frame
 		private void Update() {
 			if (isPortrait != Screen.width < Screen.height) {
 				isPortrait = Screen.width < Screen.height;
-				Triggerbutton.SetActive(isPortrait);
+				portraitImage.SetActive(isPortrait);
 			}
 		}
 	}
