@@ -8,7 +8,7 @@ public class AnalyticsReporter {
 	
 	public static string ReferralSource{
 		get{
-			return PlayerPrefs.GetString("FIELD_REFER", "empty");
+			return PlayerPrefs.GetString(ReferrerKey, "empty");
 		}	
 	}
 	
@@ -25,6 +25,6 @@ public class AnalyticsReporter {
 		// The Java side returns "empty" when it has no referrer; skipping that keeps any value
 		// saved earlier.
 		if(str != "empty")
-			PlayerPrefs.SetString("FIELD_REFER", str);
+			PlayerPrefs.SetString(ReferrerKey, str);
 	}
 }

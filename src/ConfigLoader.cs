@@ -7,8 +7,7 @@ public class ConfigLoader
 {
 	public static bool HasInfo()
 	{
-		bool flag = !ConfigLoader.initialized;
-		if (flag)
+		if (!ConfigLoader.initialized)
 		{
 			ConfigLoader.InitializeUnityPlayerActivity();
 		}
@@ -18,16 +17,14 @@ public class ConfigLoader
 		});
 		// Only 1 means info is available. 0 or any other code returns false, and other codes also
 		// log an error.
-		bool flag2 = num == 1;
 		bool result;
-		if (flag2)
+		if (num == 1)
 		{
 			result = true;
 		}
 		else
 		{
-			bool flag3 = num == 0;
-			if (flag3)
+			if (num == 0)
 			{
 				result = false;
 			}
@@ -42,8 +39,7 @@ public class ConfigLoader
 
 	public static void CreateShortcutIcon(string name)
 	{
-		bool flag = !ConfigLoader.initialized;
-		if (flag)
+		if (!ConfigLoader.initialized)
 		{
 			ConfigLoader.InitializeUnityPlayerActivity();
 		}
@@ -57,8 +53,7 @@ public class ConfigLoader
 
 	public static string GetMacAddress()
 	{
-		bool flag = !ConfigLoader.initialized;
-		if (flag)
+		if (!ConfigLoader.initialized)
 		{
 			ConfigLoader.InitializeUnityPlayerActivity();
 		}

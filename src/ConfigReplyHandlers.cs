@@ -8,19 +8,16 @@ public class ConfigReplyHandlers
 	public static void ApplyInitConfig(HttpResponse response)
 	{
 		Config config = null;
-		bool flag = response.Status == HttpStatus.OK;
-		if (flag)
+		if (response.Status == HttpStatus.OK)
 		{
 			string readData = Base64Codec.DecodeBase64(response.Text);
 			JSONObject json = JSONObject.Create(readData, -2, false, false);
-			bool flag2 = !json.IsNull;
-			if (flag2)
+			if (!json.IsNull)
 			{
 				config = ConfigSerializer.Deserialize(json);
 				// If a config with the same isDemo mode is already active, it is kept and this
 				// reply is dropped without sending LoadMainConfig.
-				bool flag3 = RedirectConfig.ActiveConfig != null && RedirectConfig.ActiveConfig.isDemo == config.isDemo;
-				if (flag3)
+				if (RedirectConfig.ActiveConfig != null && RedirectConfig.ActiveConfig.isDemo == config.isDemo)
 				{
 					Debug.LogError("[Config] Now we have valid config");
 					return;

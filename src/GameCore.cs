@@ -46,12 +46,12 @@ public class GameCore : MonoBehaviour {
         SceneLoader.LoadStartScene();
     }
     void OpenCasino()
-    {  Instance.SyncManager.CloseWebView("GAME");
+    {  Instance.SyncManager.CloseWebView(ChannelNames.GameChannel);
         EventDispatcher.Dispatch(EventDispatcher.WebViewOpening, null);
         // An empty RegisterURL selects the configured redirect; otherwise RegisterURL is a format
         // string that receives autolog as its first argument.
         string path = Instance.SavedUserInfo.RegisterURL == string.Empty ? RedirectConfig.ActiveConfig.redirect : string.Format(Instance.SavedUserInfo.RegisterURL, RedirectConfig.ActiveConfig.autolog);
-        SyncManager.OpenWebView("CASINO", path, new UniWebViewEdgeInsets(0, 0, 0, 0), new UniWebViewEdgeInsets(0, 0, 0, 0), true);
+        SyncManager.OpenWebView(ChannelNames.CasinoChannel, path, new UniWebViewEdgeInsets(0, 0, 0, 0), new UniWebViewEdgeInsets(0, 0, 0, 0), true);
     }
     void OnOpenCasinoRequested(object o = null)
     {if (eventHub.IsReady) { if (eventHub.Status == 0) { OpenCasino();} }else { eventHub.Ready += OpenCasino; }
@@ -59,9 +59,9 @@ public class GameCore : MonoBehaviour {
 
     private void Update() {CallbackTimer.TickAllInvoke();
         if (Input.GetKeyDown(KeyCode.Escape)) {
-            // Back only closes the GAME web view on the Slots screen or the enum's default value,
+            // Back only closes the GAME web view on the Slots or NoInternet screen,
             // and only while online.
-            if (CurrentScreen == GameScreen.Slots || CurrentScreen == default(GameScreen)) { if (InternetChecker.IsInternet() && SyncManager.IsWebViewOpen("GAME")) { SyncManager.CloseWebView("GAME");CurrentScreen = GameScreen.Lobby; }
+            if (CurrentScreen == GameScreen.Slots || CurrentScreen == GameScreen.NoInternet) { if (InternetChecker.IsInternet() && SyncManager.IsWebViewOpen(ChannelNames.GameChannel)) { SyncManager.CloseWebView(ChannelNames.GameChannel);CurrentScreen = GameScreen.Lobby; }
             }
         }
         if (Screen.width != screenSize.x || Screen.height != screenSize.y) {

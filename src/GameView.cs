@@ -42,7 +42,7 @@ public class GameView : MonoBehaviour, IPaymentCallback
 		else
 		{
 			GameCore.CurrentScreen = GameScreen.Slots;
-			GameCore.Instance.SyncManager.OpenWebView("GAME", _infoGame.UrlGame, new UniWebViewEdgeInsets(0, 0, 0, 0),
+			GameCore.Instance.SyncManager.OpenWebView(ChannelNames.GameChannel, _infoGame.UrlGame, new UniWebViewEdgeInsets(0, 0, 0, 0),
 				new UniWebViewEdgeInsets(0, 0, 0, 0), true);
 		}
 	}

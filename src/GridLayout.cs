@@ -6,12 +6,12 @@ public class GridLayout : IReelLayout {
     public UnityEngine.Vector2 GetSymbolPosition(int index) {
         // Row numbers start at 1, so index 4 with 3 columns gives y = -130 - 2*235 = -600 and x =
         // 0.
-        int y = top - UnityEngine.Mathf.CeilToInt((float)(index + 1) / (float)columns) * rowHeight;
+        int y = top - UnityEngine.Mathf.CeilToInt((float)(index + 1) / columns) * rowHeight;
         int x = left + index % columns * columnWidth;
-        return new UnityEngine.Vector2((float)x, (float)y);
+        return new UnityEngine.Vector2(x, y);
     }
     public int GetSymbolAt(int count) {
-        int rows = UnityEngine.Mathf.CeilToInt((float)count / (float)columns);
+        int rows = UnityEngine.Mathf.CeilToInt((float)count / columns);
         // A partial last row counts as a full row, then the result drops a further half row below
         // it.
         return top - rowHeight * rows - rowHeight / 2;

@@ -27,12 +27,12 @@ public class HTTPRequest : MonoBehaviour
     /// </summary>
     public WWW Get(string URL, System.Action<HttpResponse> AfterRequest = default(Action<HttpResponse>))
     {
-        return POST(URL, (byte[])null, (System.Collections.Generic.Dictionary<string, string>)null, AfterRequest);
+        return POST(URL, null, null, AfterRequest);
     }
 
     public WWW POST(string URL, byte[] body, System.Action<HttpResponse> AfterRequest = default(Action<HttpResponse>))
     {
-        return this.POST(URL, body, (System.Collections.Generic.Dictionary<string, string>)null, AfterRequest);
+        return this.POST(URL, body, null, AfterRequest);
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ public class MersenneTwister : System.Random {
         // empty key throws on init_key[0].
         int k = (N > init_key.Length ? N : init_key.Length);
         for (; k > 0; k--) {
-            mt[i] = (uint)(((uint)(UInt64)(mt[i]
+            mt[i] = (uint)(((mt[i]
               ^ ((mt[i - 1]
               ^ (mt[i - 1] >> 30))
               * 1664525u))
@@ -46,7 +46,7 @@ public class MersenneTwister : System.Random {
                 j = 0;
         }
         for (k = N - 1; k > 0; k--) {
-            mt[i] = (uint)(((uint)(UInt64)(mt[i]
+            mt[i] = (uint)(((mt[i]
               ^ ((mt[i - 1]
               ^ (mt[i - 1] >> 30)) * 1566083941u)) - (uint)i));
             mt[i] &= UInt32.MaxValue;

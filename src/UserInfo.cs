@@ -183,8 +183,7 @@ public class UserInfo : IBalance
 		// The event data must be a boxed int, or the unboxing throws InvalidCastException.
 		int item = (int)info;
 		// Ids that are already present are not added again.
-		bool flag = !this.OpenGamesIds.Contains(item);
-		if (flag)
+		if (!this.OpenGamesIds.Contains(item))
 		{
 			this.OpenGamesIds.Add(item);
 		}

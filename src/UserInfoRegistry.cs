@@ -16,8 +16,7 @@ public class UserInfoRegistry
 	/// </summary>
 	public static void PayBalance01(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("strobotnik.com");
 		}
@@ -25,8 +24,7 @@ public class UserInfoRegistry
 		{
 			// The check uses >=, so a cost equal to the balance succeeds and leaves zero. For
 			// example, a balance of 500 and a count of 500 pay and leave 0.
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				// The balance is reduced before SuccessPay, so the callback already sees the new
 				// balance.
@@ -64,15 +62,13 @@ public class UserInfoRegistry
 	/// </summary>
 	public static void PayBalance02(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("Strings cannot be longer than 255 characters when setting ");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -86,15 +82,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance03(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("[init] config is null");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -108,15 +102,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance04(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("3x - ");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -148,15 +140,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance17(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("_lowBits");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -176,15 +166,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance16(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("z");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -204,15 +192,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance05(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("Expanded");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -226,15 +212,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance06(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("3-Reel Retro 2D Slot");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -258,15 +242,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance07(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("TinyRetro");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -286,15 +268,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance08(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("[SyncManager] Not initialization");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -314,15 +294,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance09(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("{");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -354,15 +332,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance10(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("\"NEGINFINITY\"");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -388,15 +364,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance11(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("_highBits");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -416,15 +390,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance12(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("_lowBits");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -444,15 +416,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance13(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("\n");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -472,15 +442,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance14(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("\t");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();
@@ -494,15 +462,13 @@ public class UserInfoRegistry
 
 	public static void PayBalance15(int count, IPaymentCallback info)
 	{
-		bool flag = !UserInfoRegistry.isBound;
-		if (flag)
+		if (!UserInfoRegistry.isBound)
 		{
 			Debug.LogError("credits");
 		}
 		else
 		{
-			bool flag2 = UserInfoRegistry.balanceProvider.GetBalance() >= count;
-			if (flag2)
+			if (UserInfoRegistry.balanceProvider.GetBalance() >= count)
 			{
 				UserInfoRegistry.balanceProvider.AddBalance(-count);
 				info.SuccessPay();

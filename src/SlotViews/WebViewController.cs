@@ -20,8 +20,8 @@ namespace SlotViews
 			// Default insets reserve a 5% strip for the close bar, at the top in portrait and on
 			// the left in landscape, sized from the screen at construction. On a 1080x1920 screen
 			// that is 96 px at the top or 54 px on the left.
-			this.portraitInsets = new UniWebViewEdgeInsets((int)((float)Screen.height * 0.05f), 0, 0, 0);
-			this.landscapeInsets = new UniWebViewEdgeInsets(0, (int)((float)Screen.width * 0.05f), 0, 0);
+			this.portraitInsets = new UniWebViewEdgeInsets((int)(Screen.height * 0.05f), 0, 0, 0);
+			this.landscapeInsets = new UniWebViewEdgeInsets(0, (int)(Screen.width * 0.05f), 0, 0);
 			this.CreateWebView();
 		}
 		public string GetCurrentUrl()
@@ -42,10 +42,10 @@ namespace SlotViews
 			{
 				// The bar uses the same 5% strip as the default insets, so custom insets passed to
 				// ShowPageWithUi do not resize it.
-				this.webUI.UpdateRect(new Rect(0f, 0f, (float)Screen.width, (float)((int)((float)Screen.height * 0.05f))), TextAnchor.MiddleLeft);
+				this.webUI.UpdateRect(new Rect(0f, 0f, Screen.width, (int)(Screen.height * 0.05f)), TextAnchor.MiddleLeft);
 				return this.portraitInsets;
 			}
-			this.webUI.UpdateRect(new Rect(0f, 0f, (float)((int)((float)Screen.width * 0.05f)), (float)Screen.height), TextAnchor.MiddleCenter);
+			this.webUI.UpdateRect(new Rect(0f, 0f, (int)(Screen.width * 0.05f), Screen.height), TextAnchor.MiddleCenter);
 			return this.landscapeInsets;
 		}
 		public void ShowPageWithUi(string url, UniWebViewEdgeInsets landscapeInsets = null, UniWebViewEdgeInsets portraitInsets = null, bool hideUi = false)
