@@ -37,8 +37,4 @@ public class ConfigReplyHandlers
 		// null.
 		EventDispatcher.Dispatch(EventDispatcher.LoadMainConfig, config);
 	}
-
-	public ConfigReplyHandlers()
-	{
-	}
 }

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PrefabUGIUSpin : MonoBehaviour
 {
-	public PrefabUGIUSpin()
-	{
-	}
-	
 	private void Update()
 	{
 	}

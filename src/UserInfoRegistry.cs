@@ -230,10 +230,6 @@ public class UserInfoRegistry
 		}
 	}
 
-	static UserInfoRegistry()
-	{
-	}
-
 	public static void BindProvider05(IBalance _user)
 	{
 		UserInfoRegistry.isBound = true;
@@ -478,9 +474,5 @@ public class UserInfoRegistry
 				info.FailPay();
 			}
 		}
-	}
-
-	public UserInfoRegistry()
-	{
 	}
 }
