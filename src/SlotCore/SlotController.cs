@@ -19,11 +19,11 @@ namespace SlotCore
         /// <summary>
         /// Win waiting to be collected or banked. Zero means nothing is pending.
         /// </summary>
-        private int _win_rate;
+        private int _pending_win;
         /// <summary>
         /// Position in the bet table that the bet button steps through.
         /// </summary>
-        private int _index_data;
+        private int _bet_index;
         /// <summary>
         /// AUTOSPIN keeps AutoSpinRoutine looping. STANDART ends it.
         /// </summary>
@@ -34,7 +34,7 @@ namespace SlotCore
         {
             _coin_manager.AddBalance(amount);
             slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
-            _win_rate = 0;
+            _pending_win = 0;
         }
 
         public void GrantBuyPackSmall(string prodID)
@@ -105,7 +105,7 @@ namespace SlotCore
             {
                 if (_slot.spin(true))
                 {
-                    CreditClearPendingAlt(_win_rate);
+                    CreditClearPendingAlt(_pending_win);
                     _coin_manager.AddBalance(-_slot_data.betValue * _slot_data.linePlay);
                     slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
                     GlobalSound.Instance.PlayEffect(SlotCommand.SPIN);
@@ -120,7 +120,7 @@ namespace SlotCore
         /// <summary>
         /// Reads linesPlayed from the lines controller, puts the first bet-table entry into both
         /// the controller and _slot_data so charged and displayed bets agree, and points
-        /// _index_data at that entry for StepBet.
+        /// _bet_index at that entry for StepBet.
         /// </summary>
         public void EnterStandardSession(Slot slot, ReelState rulesGame, SlotView sView, IBalance balance)
         {
@@ -135,7 +135,7 @@ namespace SlotCore
             _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
             _slot.refs.Credits.betPerLine = rulesGame.GetReelValues()[0];
             _slot_data.betValue = _slot.refs.Credits.betPerLine;
-            _index_data = 0;
+            _bet_index = 0;
             // The lines controller starts from the same balance the IBalance reports at entry.
             // Later balance changes go through _coin_manager only.
             _slot.refs.Credits.SetCredit(balance.GetBalance());
@@ -152,7 +152,7 @@ namespace SlotCore
             _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
             _slot.refs.Credits.betPerLine = rulesGame.GetBetRates()[0];
             _slot_data.betValue = _slot.refs.Credits.betPerLine;
-            _index_data = 1;
+            _bet_index = 1;
             _slot.refs.Credits.SetLocalData(balance.GetBalance());
         }
 
@@ -172,16 +172,16 @@ namespace SlotCore
             {
                 return;
             }
-            if (_index_data + 1 < RulesGame.ReelValues.Length)
+            if (_bet_index + 1 < RulesGame.ReelValues.Length)
             {
-                _index_data++;
+                _bet_index++;
             }
             else
             {
-                _index_data = 0;
+                _bet_index = 0;
             }
-            _slot_data.betValue = RulesGame.GetBetRates()[_index_data];
-            _slot.refs.Credits.betPerLine = RulesGame.LoadReelValues()[_index_data];
+            _slot_data.betValue = RulesGame.GetBetRates()[_bet_index];
+            _slot.refs.Credits.betPerLine = RulesGame.LoadReelValues()[_bet_index];
             UpdateBetTexts();
         }
 
@@ -196,7 +196,7 @@ namespace SlotCore
             _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
             _slot.refs.Credits.betPerLine = rulesGame.GetBetRates()[0];
             _slot_data.betValue = _slot.refs.Credits.betPerLine;
-            _index_data = 1;
+            _bet_index = 1;
             _slot.refs.Credits.SetCredit(balance.GetBalance());
         }
 
@@ -227,7 +227,7 @@ namespace SlotCore
             _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
             _slot.refs.Credits.betPerLine = rulesGame.GetReelValues()[0];
             _slot_data.betValue = _slot.refs.Credits.betPerLine;
-            _index_data = 0;
+            _bet_index = 0;
             _slot.refs.Credits.depositCredits(balance.GetBalance());
         }
 
@@ -241,7 +241,7 @@ namespace SlotCore
         {
             _coin_manager.AddBalance(amount);
             slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
-            _win_rate = 0;
+            _pending_win = 0;
         }
 
         private void FlashPayLine(PayLine display, bool playSound)
@@ -294,7 +294,7 @@ namespace SlotCore
         /// </summary>
         private bool CanAffordSpin()
         {
-            if (_coin_manager.GetBalance() + _win_rate >= _slot_data.betValue * _slot_data.linePlay)
+            if (_coin_manager.GetBalance() + _pending_win >= _slot_data.betValue * _slot_data.linePlay)
             {
                 return true;
             }
@@ -312,7 +312,7 @@ namespace SlotCore
             {
                 if (_slot.QuickSpin(false))
                 {
-                    CreditWinnings(_win_rate);
+                    CreditWinnings(_pending_win);
                     _coin_manager.AddBalance(-_slot_data.betValue * _slot_data.linePlay);
                     slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
                     GlobalSound.Instance.PlayLoop(SlotCommand.SPIN_QUICK);
@@ -345,16 +345,16 @@ namespace SlotCore
             {
                 return;
             }
-            if (_index_data + 1 < RulesGame.GetReelValues().Length)
+            if (_bet_index + 1 < RulesGame.GetReelValues().Length)
             {
-                _index_data++;
+                _bet_index++;
             }
             else
             {
-                _index_data = 0;
+                _bet_index = 0;
             }
-            _slot_data.betValue = RulesGame.LoadReelValues()[_index_data];
-            _slot.refs.Credits.betPerLine = RulesGame.GetBetRates()[_index_data];
+            _slot_data.betValue = RulesGame.LoadReelValues()[_bet_index];
+            _slot.refs.Credits.betPerLine = RulesGame.GetBetRates()[_bet_index];
             UpdateBetTextsAlt();
         }
 
@@ -373,11 +373,11 @@ namespace SlotCore
         /// <summary>
         /// Blinks Collect every 0.3 s while a win is pending. The condition is checked only after a
         /// full on/off cycle, so the button is left disabled when the loop ends. Each winning spin
-        /// starts another instance, and every instance runs until _win_rate is 0.
+        /// starts another instance, and every instance runs until _pending_win is 0.
         /// </summary>
         private IEnumerator BlinkCollectButton()
         {
-            while (_win_rate > 0)
+            while (_pending_win > 0)
             {
                 yield return new WaitForSeconds(0.3f);
                 slotView.buttonCollect.Activate();
@@ -388,20 +388,20 @@ namespace SlotCore
         }
 
         /// <summary>
-        /// A pending win of 0 means there is nothing to collect. _win_rate is not cleared here: it
+        /// A pending win of 0 means there is nothing to collect. _pending_win is not cleared here: it
         /// stays pending, still blinking and still counted by CanAffordSpin, until the risk window
         /// calls back with the amount to credit.
         /// </summary>
         public void CollectWinnings()
         {
-            if (_win_rate == 0)
+            if (_pending_win == 0)
             {
                 return;
             }
             _slot.ResetWin();
             // The risk window receives the pending amount and the callback that will credit its
             // result and clear the pending value.
-            riskWindow.StartRisk(_win_rate, CreditClearPending);
+            riskWindow.StartRisk(_pending_win, CreditClearPending);
         }
 
         public void LeaveToPackScene()
@@ -422,12 +422,12 @@ namespace SlotCore
 
         public void CollectWinningsAlt()
         {
-            if (_win_rate == 0)
+            if (_pending_win == 0)
             {
                 return;
             }
             _slot.ResetWin();
-            riskWindow.StartRiskDouble(_win_rate, CreditClearPending);
+            riskWindow.StartRiskDouble(_pending_win, CreditClearPending);
         }
 
         private void OnSpinWinQuiet(GridPosition display, int linesWon)
@@ -436,10 +436,10 @@ namespace SlotCore
             {
                 return;
             }
-            _win_rate = display.totalWin;
+            _pending_win = display.totalWin;
             slotView.StartCoroutine(BlinkCollectButton());
             GlobalSound.Instance.PlayOnce(SlotCommand.NONE);
-            slotView.ShowWin(_win_rate);
+            slotView.ShowWin(_pending_win);
         }
 
         public void ChargeBuyPackDebit(string prodID)
@@ -450,12 +450,12 @@ namespace SlotCore
 
         public void CollectWinningsThird()
         {
-            if (_win_rate == 0)
+            if (_pending_win == 0)
             {
                 return;
             }
             _slot.ResetWin();
-            riskWindow.StartRiskCollect(_win_rate, CreditClearPending);
+            riskWindow.StartRiskCollect(_pending_win, CreditClearPending);
         }
 
         public void LeaveToSecondaryScene()
@@ -477,23 +477,23 @@ namespace SlotCore
 
         public void CollectWinsDeferred()
         {
-            if (_win_rate == 0)
+            if (_pending_win == 0)
             {
                 return;
             }
             _slot.ResetWin();
-            riskWindow.StartRiskGamble(_win_rate, AddWinningsNow);
+            riskWindow.StartRiskGamble(_pending_win, AddWinningsNow);
         }
 
         public void AddWinningsPending(int amount)
         {
             _coin_manager.AddBalance(amount);
             slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
-            _win_rate = 0;
+            _pending_win = 0;
         }
 
         /// <summary>
-        /// A spin with no win leaves the pending win and the blinking untouched. _win_rate is
+        /// A spin with no win leaves the pending win and the blinking untouched. _pending_win is
         /// overwritten rather than added to, which relies on every spin handler banking the
         /// previous pending win before a new spin starts.
         /// </summary>
@@ -503,10 +503,10 @@ namespace SlotCore
             {
                 return;
             }
-            _win_rate = display.totalWin;
+            _pending_win = display.totalWin;
             slotView.StartCoroutine(BlinkCollectButton());
             GlobalSound.Instance.PlaySound(SlotCommand.WIN);
-            slotView.ShowWin(_win_rate);
+            slotView.ShowWin(_pending_win);
         }
 
         /// <summary>
@@ -599,18 +599,18 @@ namespace SlotCore
             _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
             _slot.refs.Credits.betPerLine = rulesGame.ReelValues[1];
             _slot_data.betValue = _slot.refs.Credits.betPerLine;
-            _index_data = 0;
+            _bet_index = 0;
             _slot.refs.Credits.SetLocalData(balance.GetBalance());
         }
 
         public void CollectWinningsFifth()
         {
-            if (_win_rate == 0)
+            if (_pending_win == 0)
             {
                 return;
             }
             _slot.ResetWin();
-            riskWindow.StartRiskGamble(_win_rate, CreditClearPending);
+            riskWindow.StartRiskGamble(_pending_win, CreditClearPending);
         }
 
         public void ExitToSpinScene()
@@ -631,12 +631,12 @@ namespace SlotCore
 
         public void CollectWinsSimple()
         {
-            if (_win_rate == 0)
+            if (_pending_win == 0)
             {
                 return;
             }
             _slot.ResetWin();
-            riskWindow.StartRiskCollect(_win_rate, CreditClearPendingAlt);
+            riskWindow.StartRiskCollect(_pending_win, CreditClearPendingAlt);
         }
 
         public void SubscribeAllView()
@@ -736,7 +736,7 @@ namespace SlotCore
             _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
             _slot.refs.Credits.betPerLine = rulesGame.GetReelValues()[0];
             _slot_data.betValue = _slot.refs.Credits.betPerLine;
-            _index_data = 0;
+            _bet_index = 0;
             _slot.refs.Credits.SetLocalData(balance.GetBalance());
         }
 
@@ -746,10 +746,10 @@ namespace SlotCore
             {
                 return;
             }
-            _win_rate = display.totalWin;
+            _pending_win = display.totalWin;
             slotView.StartCoroutine(BlinkCollectButton());
             GlobalSound.Instance.PlaySound(SlotCommand.WIN);
-            slotView.ShowWinAmount(_win_rate);
+            slotView.ShowWinAmount(_pending_win);
         }
 
         private void StepBetWrap()
@@ -758,16 +758,16 @@ namespace SlotCore
             {
                 return;
             }
-            if (_index_data + 1 < RulesGame.GetReelValues().Length)
+            if (_bet_index + 1 < RulesGame.GetReelValues().Length)
             {
-                _index_data++;
+                _bet_index++;
             }
             else
             {
-                _index_data = 0;
+                _bet_index = 0;
             }
-            _slot_data.betValue = RulesGame.PeekReelValues()[_index_data];
-            _slot.refs.Credits.betPerLine = RulesGame.GetBetRates()[_index_data];
+            _slot_data.betValue = RulesGame.PeekReelValues()[_bet_index];
+            _slot.refs.Credits.betPerLine = RulesGame.GetBetRates()[_bet_index];
             UpdateBetTexts();
         }
 
@@ -817,16 +817,16 @@ namespace SlotCore
             {
                 return;
             }
-            if (_index_data + 1 < RulesGame.GetReelValues().Length)
+            if (_bet_index + 1 < RulesGame.GetReelValues().Length)
             {
-                _index_data++;
+                _bet_index++;
             }
             else
             {
-                _index_data = 0;
+                _bet_index = 0;
             }
-            _slot_data.betValue = RulesGame.LoadReelValues()[_index_data];
-            _slot.refs.Credits.betPerLine = RulesGame.LoadReelValues()[_index_data];
+            _slot_data.betValue = RulesGame.LoadReelValues()[_bet_index];
+            _slot.refs.Credits.betPerLine = RulesGame.LoadReelValues()[_bet_index];
             UpdateMinibetTexts();
         }
 
@@ -841,7 +841,7 @@ namespace SlotCore
             {
                 if (_slot.spin(false))
                 {
-                    CreditClearPending(_win_rate);
+                    CreditClearPending(_pending_win);
                     _coin_manager.AddBalance(-_slot_data.betValue * _slot_data.linePlay);
                     slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
                     GlobalSound.Instance.PlaySound(SlotCommand.BARABAN);
@@ -865,10 +865,10 @@ namespace SlotCore
             {
                 return;
             }
-            _win_rate = display.totalWin;
+            _pending_win = display.totalWin;
             slotView.StartCoroutine(BlinkCollectButton());
             GlobalSound.Instance.PlayVoice(SlotCommand.NONE);
-            slotView.ShowWin(_win_rate);
+            slotView.ShowWin(_pending_win);
         }
 
         private void SpinBonus()
@@ -877,7 +877,7 @@ namespace SlotCore
             {
                 if (_slot.BonusSpin(false))
                 {
-                    AddWinningsPending(_win_rate);
+                    AddWinningsPending(_pending_win);
                     _coin_manager.AddBalance(-_slot_data.betValue * _slot_data.linePlay);
                     slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
                     GlobalSound.Instance.PlayOnce(SlotCommand.BONUS_SPIN);
@@ -913,14 +913,14 @@ namespace SlotCore
         }
 
         /// <summary>
-        /// Banks the pending win and zeroes _win_rate. Zero ends every BlinkCollectButton loop and
+        /// Banks the pending win and zeroes _pending_win. Zero ends every BlinkCollectButton loop and
         /// makes the collect handlers return early.
         /// </summary>
         public void CreditClearPending(int amount)
         {
             _coin_manager.AddBalance(amount);
             slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
-            _win_rate = 0;
+            _pending_win = 0;
         }
 
         public void EnterCreditSession(Slot slot, ReelState rulesGame, SlotView sView, IBalance balance)
@@ -934,7 +934,7 @@ namespace SlotCore
             _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
             _slot.refs.Credits.betPerLine = rulesGame.ReelValues[0];
             _slot_data.betValue = _slot.refs.Credits.betPerLine;
-            _index_data = 0;
+            _bet_index = 0;
             _slot.refs.Credits.depositCredits(balance.GetBalance());
         }
 
@@ -948,18 +948,18 @@ namespace SlotCore
             {
                 return;
             }
-            if (_index_data + 1 < RulesGame.ReelValues.Length)
+            if (_bet_index + 1 < RulesGame.ReelValues.Length)
             {
-                _index_data++;
+                _bet_index++;
             }
             else
             {
-                _index_data = 0;
+                _bet_index = 0;
             }
             // The view-side bet and the controller's betPerLine come from the same table entry, so
             // the stake shown equals the stake charged.
-            _slot_data.betValue = RulesGame.ReelValues[_index_data];
-            _slot.refs.Credits.betPerLine = RulesGame.ReelValues[_index_data];
+            _slot_data.betValue = RulesGame.ReelValues[_bet_index];
+            _slot.refs.Credits.betPerLine = RulesGame.ReelValues[_bet_index];
             UpdateBetTexts();
         }
 
@@ -980,7 +980,7 @@ namespace SlotCore
 
         private bool CanAffordLocked()
         {
-            if (_coin_manager.GetBalance() + _win_rate >= _slot_data.betValue * _slot_data.linePlay)
+            if (_coin_manager.GetBalance() + _pending_win >= _slot_data.betValue * _slot_data.linePlay)
             {
                 return true;
             }
@@ -1008,18 +1008,18 @@ namespace SlotCore
             _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
             _slot.refs.Credits.betPerLine = rulesGame.GetBetRates()[0];
             _slot_data.betValue = _slot.refs.Credits.betPerLine;
-            _index_data = 0;
+            _bet_index = 0;
             _slot.refs.Credits.depositCredits(balance.GetBalance());
         }
 
         public void CollectWinningsGamble()
         {
-            if (_win_rate == 0)
+            if (_pending_win == 0)
             {
                 return;
             }
             _slot.ResetWin();
-            riskWindow.StartRiskHalf(_win_rate, CreditClearPending);
+            riskWindow.StartRiskHalf(_pending_win, CreditClearPending);
         }
 
         public void LeaveToStatusScene()
@@ -1050,20 +1050,20 @@ namespace SlotCore
             {
                 return;
             }
-            _win_rate = display.totalWin;
+            _pending_win = display.totalWin;
             slotView.StartCoroutine(BlinkCollectButton());
             GlobalSound.Instance.PlayOnce(SlotCommand.NONE);
-            slotView.ShowWin(_win_rate);
+            slotView.ShowWin(_pending_win);
         }
 
         public void CollectWinsRelay()
         {
-            if (_win_rate == 0)
+            if (_pending_win == 0)
             {
                 return;
             }
             _slot.ResetWin();
-            riskWindow.StartRiskPending(_win_rate, AddWinningsPending);
+            riskWindow.StartRiskPending(_pending_win, AddWinningsPending);
         }
 
         public void UnsubscribeAndLoadZero()
@@ -1084,19 +1084,19 @@ namespace SlotCore
 
         public void CollectWinsFinal()
         {
-            if (_win_rate == 0)
+            if (_pending_win == 0)
             {
                 return;
             }
             _slot.ResetWin();
-            riskWindow.StartRiskFinal(_win_rate, CreditClearPending);
+            riskWindow.StartRiskFinal(_pending_win, CreditClearPending);
         }
 
         public void CreditClearPendingAlt(int amount)
         {
             _coin_manager.AddBalance(amount);
             slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
-            _win_rate = 0;
+            _pending_win = 0;
         }
 
         private void SelectLinesCycle(int line)
@@ -1120,7 +1120,7 @@ namespace SlotCore
             {
                 if (_slot.spin(true))
                 {
-                    AddWinningsNow(_win_rate);
+                    AddWinningsNow(_pending_win);
                     _coin_manager.AddBalance(-_slot_data.betValue * _slot_data.linePlay);
                     slotView.moneyDisplay.text = _coin_manager.GetBalance().ToString();
                     GlobalSound.Instance.PlayOnce(SlotCommand.SPIN_DEFERRED);
@@ -1185,7 +1185,7 @@ namespace SlotCore
             _slot_data.linePlay = _slot.refs.Credits.linesPlayed;
             _slot.refs.Credits.betPerLine = rulesGame.ReelValues[0];
             _slot_data.betValue = _slot.refs.Credits.betPerLine;
-            _index_data = 0;
+            _bet_index = 0;
             _slot.refs.Credits.depositCredits(balance.GetBalance());
         }
 
